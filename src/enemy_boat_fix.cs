@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// Stores a boat transform and a flag; neither is read in this class.
+/// </summary>
+public class enemy_boat_fix : MonoBehaviour {
+
+    bool can_fix;
+    Transform boat_transofrm;
+    // Use this for initialization
+    void Start () {
+    }
+    public void setTransforminBoat(Transform boat)
+    {
+        boat_transofrm = boat;
+        can_fix = true;
+    }
+    public void disable_canfix() {
+        can_fix = false;
+    }
+    // Update is called once per frame
+    void Update() {
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds no behaviour; both Unity callbacks are empty.
+/// </summary>
+public class main_menu_idle : MonoBehaviour
+{
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,90 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+
+public class read_date : MonoBehaviour
+{
+
+    public int expected_date = 28;
+    public int expected_month = 5;
+    public int expected_year = 2016;
+
+    public static bool dev_release = false;
+
+    int date;
+    int month;
+    int year;
+
+    public GUIStyle text_style;
+
+
+    private void Awake()
+    {
+
+        // Once dev_rel is 1, the date is never checked again, and dev_release is true on every
+        // launch.
+        if (!PlayerPrefs.HasKey("dev_rel"))
+        {
+            PlayerPrefs.SetInt("dev_rel", 0);
+        }
+
+        if (PlayerPrefs.GetInt("dev_rel") == 0)
+        {
+
+
+
+            // Parsed from formatted UTC strings, so date is 1 to 31 and month is 1 to 12.
+            date = int.Parse(System.DateTime.UtcNow.ToString("dd"));
+            month = int.Parse(System.DateTime.UtcNow.ToString("MM"));
+            year = int.Parse(System.DateTime.UtcNow.ToString("yyyy"));
+
+            compare_to_release();
+        }
+        else
+        {
+
+            dev_release = true;
+        }
+    }
+
+
+    public void compare_to_release()
+    {
+        bool match_found = false;
+
+
+        // Matches on or after the expected day. With 28/5/2016: any day in 2017 or later, June
+        // 2016 onward, or 28 to 31 May 2016.
+        if (year > expected_year)
+        {
+            match_found = true;
+        }
+        else
+        if ((month > expected_month) && (year >= expected_year))
+        {
+            match_found = true;
+        }
+        else
+        if ((date >= expected_date) && (month >= expected_month) && (year >= expected_year))
+        {
+            match_found = true;
+        }
+
+        if (match_found)
+        {
+            // The switch is set and stored only when the stored country is not "Pakistan" or
+            // ignore_country is set. Otherwise dev_release keeps its value.
+            if(PlayerPrefs.GetString("which_country") != "Pakistan" || preloadingscene.ignore_country)
+            {
+                dev_release = true;
+                PlayerPrefs.SetInt("dev_rel", 1);
+                
+            }
+        }
+        else
+        {
+            dev_release = false;
+        }
+    }
+
+}

@@ -1,0 +1,48 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class sensitivity_value : MonoBehaviour {
+    public Slider sen_slider;
+    void OnEnable()
+    {
+        set_value();
+    }
+    // Use this for initialization
+    void Start () {
+        set_value();
+
+	}
+    /// <summary>
+    /// Stored value is slider times 2, clamped to 0.1..2: slider 0.5 stores 1.0, slider 0.02 stores
+    /// 0.1.
+    /// </summary>
+    public void on_slider_change()
+    {
+        float a = sen_slider.value * 2f;
+        a = Mathf.Clamp(a, .1f, 2f);
+        PlayerPrefs.SetFloat("sen_value", a);
+        set_value();
+    }
+    public void set_value()
+    {
+        float a;
+        {
+            if (!PlayerPrefs.HasKey("sen_value"))
+            {
+                // First run stores 1.0 and puts the slider at its half point 0.5.
+                PlayerPrefs.SetFloat("sen_value", 1f);
+                a = .5f;
+            }
+            else
+            {
+                a = PlayerPrefs.GetFloat("sen_value");
+                a = (a / 2);
+            }
+            sen_slider.value = a;
+
+            // MouseLook gets the stored value, since a is halved above.
+            MouseLook.sensitivity = a * 2;
+
+        }
+    }
+}
