@@ -4,7 +4,6 @@ using System;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;
 using GleyMobileAds;
-using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// Drives the in-game HUD, pause and end panels, coin rewards, level unlocking, rating prompts and
@@ -75,7 +74,7 @@ public class InGameGUI : MonoBehaviour {
 	store_item_controller store_controller;
 	int shield_value;
 	
-	store store_script;
+	store1 store_script;
 	int last_saved_missile_count;
 	int store_random_help_index;
 	public GameObject rate_us_check;
@@ -103,7 +102,7 @@ public class InGameGUI : MonoBehaviour {
 	
 	void Start()
 	{
-		store_script = gameObject.GetComponent<store>();
+		store_script = gameObject.GetComponent<store1>();
 		level_no = GameManager.level_no;
 		total_level_rockets = enemy_spawner.max_rockets;
 		

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityStandardAssets.ImageEffects;
 
 /// <summary>
 /// Drives one soldier: walks or parachutes in, faces the player, fires when its fire animation

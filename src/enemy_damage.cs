@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using VacuumShaders.TextureBlendShadersPackage;
 using UnityEngine.AI;
 
 /// <summary>

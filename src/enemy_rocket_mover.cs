@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityStandardAssets.ImageEffects;
 
 /// <summary>
 /// Enemy bullet or rocket: flies straight to target and hurts the player on trigger contact.

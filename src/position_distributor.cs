@@ -1,0 +1,99 @@
+using UnityEngine;
+
+/// <summary>
+/// Hands out wander slots (enemy_movement1, enemy_movement2) and attacking slots
+/// (enemy_attacking_1) so no two soldiers head for the same spot. -1 means no slot.
+/// </summary>
+public class position_distributor : MonoBehaviour {
+
+    public Transform[] wand_pos;
+    public Transform[] attacking_pos;
+    // One lock flag per slot; true means a soldier holds it. enemy_movement2 sets its own flag.
+    public bool[] pos_free_lock_wand;
+    bool[] pos_free_lock_attacking;
+    int counter_wand = 0;
+    int counter_attacking = 0;
+
+    void Awake () {
+        // Made in Awake, as soldiers ask for slots from their own Start.
+        pos_free_lock_wand = new bool[wand_pos.Length];
+        pos_free_lock_attacking = new bool[attacking_pos.Length];
+    }
+
+    bool any_free (bool[] locks) {
+        for (int i = 0; i < locks.Length; i++) {
+            if (!locks[i]) {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    int random_free (bool[] locks) {
+        int a = Random.Range(0, locks.Length);
+        while (locks[a]) {
+            a = Random.Range(0, locks.Length);
+        }
+        return a;
+    }
+
+    public void get_random_position (enemy_movement1 movement_script, int recieve) {
+        // With no other slot free the soldier keeps the one it has; with none at all it gets no answer.
+        if (!any_free(pos_free_lock_wand)) {
+            if (recieve != -1) {
+                movement_script.set_next_firing_pos(wand_pos[recieve], recieve);
+            }
+            return;
+        }
+        counter_wand = random_free(pos_free_lock_wand);
+        // clears the old position
+        if (recieve != -1) {
+            pos_free_lock_wand[recieve] = false;
+        }
+        pos_free_lock_wand[counter_wand] = true;
+        movement_script.set_next_firing_pos(wand_pos[counter_wand], counter_wand);
+    }
+
+    /// <summary>
+    /// The slot offered is left unlocked: enemy_movement2 locks it itself in next_pos_is.
+    /// </summary>
+    public void get_random_pos_2 (enemy_movement2 movement_script, int recieve) {
+        // clears the old position, so it can be offered again when nothing else is free
+        if (recieve != -1) {
+            pos_free_lock_wand[recieve] = false;
+        }
+        if (!any_free(pos_free_lock_wand)) {
+            return;
+        }
+        counter_wand = random_free(pos_free_lock_wand);
+        movement_script.next_pos_is(wand_pos[counter_wand], counter_wand);
+    }
+
+    public void release_wand_pos (int recieve) {
+        if (recieve != -1) {
+            pos_free_lock_wand[recieve] = false;
+        }
+    }
+
+    public void get_random_attacking_pos_2 (enemy_attacking_1 attacking_script, int recieve) {
+        if (!any_free(pos_free_lock_attacking)) {
+            if (recieve != -1) {
+                attacking_script.next_pos_is(attacking_pos[recieve], recieve);
+            }
+            return;
+        }
+        counter_attacking = random_free(pos_free_lock_attacking);
+        // clears the old position
+        if (recieve != -1) {
+            pos_free_lock_attacking[recieve] = false;
+        }
+        pos_free_lock_attacking[counter_attacking] = true;
+        attacking_script.next_pos_is(attacking_pos[counter_attacking], counter_attacking);
+    }
+
+    public void release_attacking_pos (int recieve) {
+        if (recieve != -1) {
+            pos_free_lock_attacking[recieve] = false;
+        }
+    }
+}

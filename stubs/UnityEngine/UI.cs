@@ -1,0 +1,121 @@
+// Stand-in for Unity's UI system (UnityEngine.UI: Text, Image, RawImage, Button, Slider; UnityEngine.Events:
+// UnityEvent, UnityAction; RectTransform) and the art holders it shows (Sprite, Texture, Texture2D,
+// Material, GUITexture, GUISkin, GUIStyle). Nothing is drawn: the components keep what a renderer would
+// show, and the host prints it.
+using System.Collections.Generic;
+using UnityEngine.Events;
+
+namespace UnityEngine
+{
+	public class RectTransform : Transform
+	{
+		// The object's own local x, y (the canvas stand-in has no anchors).
+		public Vector2 anchoredPosition
+		{
+			get { return gameObject.transform.localPosition; }
+			set { gameObject.transform.localPosition = new Vector3(value.x, value.y, gameObject.transform.localPosition.z); }
+		}
+	}
+
+	public class Sprite : Object { }
+
+	public class Texture : Object
+	{
+		public int width, height;
+	}
+
+	public class Texture2D : Texture
+	{
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+	}
+
+	public class Material : Object
+	{
+		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+		public void SetFloat(string name, float value) { floats[name] = value; }
+		public float GetFloat(string name) { return floats.TryGetValue(name, out float v) ? v : 0f; }
+	}
+
+	// A legacy screen-space picture: its pixel rect is pixelInset moved by the transform's position in
+	// viewport units (0..1 of the screen), y from the bottom as touch positions are.
+	public class GUITexture : Behaviour
+	{
+		public Rect pixelInset;
+
+		public bool HitTest(Vector3 screenPosition)
+		{
+			Vector3 p = transform.position;
+			var r = new Rect(pixelInset.x + p.x * Screen.width, pixelInset.y + p.y * Screen.height, pixelInset.width, pixelInset.height);
+			return r.Contains(screenPosition);
+		}
+	}
+
+	[System.Serializable]
+	public class GUIStyle
+	{
+		public string name = "";
+	}
+
+	public class GUISkin : Object
+	{
+		public GUIStyle[] customStyles = new GUIStyle[0];
+	}
+}
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+
+	public class UnityEvent
+	{
+		readonly List<UnityAction> listeners = new List<UnityAction>();
+		public void AddListener(UnityAction call) { listeners.Add(call); }
+		public void RemoveAllListeners() { listeners.Clear(); }
+
+		// A listener's exception is logged, as Unity does, and the others still run.
+		public void Invoke()
+		{
+			foreach (UnityAction call in listeners.ToArray()) Engine.Guard<bool>(null, () => { call(); return true; }, false);
+		}
+	}
+}
+
+namespace UnityEngine.UI
+{
+	public class Graphic : MonoBehaviour
+	{
+		public Color color = Color.white;
+	}
+
+	public class Text : Graphic
+	{
+		public string text = "";
+	}
+
+	public class Image : Graphic
+	{
+		public enum Type { Simple, Sliced, Tiled, Filled }
+		public Sprite sprite;
+		public Type type;
+		public float fillAmount = 1f;
+	}
+
+	public class RawImage : Graphic { }
+
+	public class Button : MonoBehaviour
+	{
+		public class ButtonClickedEvent : UnityEvent { }
+		public ButtonClickedEvent onClick = new ButtonClickedEvent();
+
+		// Set by Engine.Hold while the host holds the button down.
+		[EngineState] internal bool held;
+		protected virtual bool IsPressed() { return held && isActiveAndEnabled; }
+	}
+
+	public class Slider : MonoBehaviour
+	{
+		float current;
+		// Between the default bounds 0 and 1.
+		public float value { get { return current; } set { current = Mathf.Clamp01(value); } }
+	}
+}
