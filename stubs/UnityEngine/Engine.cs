@@ -75,7 +75,7 @@ namespace UnityEngine
 		{
 			if (type == typeof(GameObject)) return ActiveGameObjects();
 			return ActiveGameObjects().SelectMany(g => g.components)
-				.Where(c => type.IsInstanceOfType(c) && !c.destroyed && (!(c is Behaviour b) || b.enabled)).ToList();
+				.Where(c => type.IsInstanceOfType(c) && !c.destroyed).ToList();
 		}
 
 		internal static void Activate(GameObject go)

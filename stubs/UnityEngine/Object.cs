@@ -45,8 +45,9 @@ namespace UnityEngine
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = Cloner.CloneHierarchy(source, null, map);
 			copy.name = source.name + "(Clone)";
-			if (position.HasValue) { copy.transform.position = position.Value; copy.transform.rotation = rotation.Value; }
 			foreach (var pair in map) Cloner.CopyFields(pair.Key, pair.Value, map);
+			// After the fields: the copied Transform fields would undo the pose.
+			if (position.HasValue) { copy.transform.position = position.Value; copy.transform.rotation = rotation.Value; }
 			Engine.Register(copy);
 			Engine.Activate(copy);
 			return map[original];

@@ -3,6 +3,7 @@
 // Material, GUITexture, GUISkin, GUIStyle). Nothing is drawn: the components keep what a renderer would
 // show, and the host prints it.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.Events;
 
 namespace UnityEngine
@@ -68,14 +69,17 @@ namespace UnityEngine.Events
 
 	public class UnityEvent
 	{
+		// Listeners wired in the inspector stay through RemoveAllListeners; those added at run time go.
+		readonly List<UnityAction> persistent = new List<UnityAction>();
 		readonly List<UnityAction> listeners = new List<UnityAction>();
+		public void AddPersistentListener(UnityAction call) { persistent.Add(call); }
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
 
 		// A listener's exception is logged, as Unity does, and the others still run.
 		public void Invoke()
 		{
-			foreach (UnityAction call in listeners.ToArray()) Engine.Guard<bool>(null, () => { call(); return true; }, false);
+			foreach (UnityAction call in persistent.Concat(listeners).ToArray()) Engine.Guard<bool>(null, () => { call(); return true; }, false);
 		}
 	}
 }

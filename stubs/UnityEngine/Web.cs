@@ -1,6 +1,6 @@
 // Stand-in for Unity's web requests: UnityEngine.Networking.UnityWebRequest (Get, SendWebRequest) and
-// the older UnityEngine.WWW. Each makes a real HTTP GET on a background task (5 s timeout); a coroutine
-// yielding it resumes in the first frame after the answer or the failure.
+// the older UnityEngine.WWW. Each makes a real HTTP GET (5 s timeout) and waits for its answer or
+// failure before the frame goes on, so a run gives the same frames however fast the frames go.
 // Setting: the environment variable GAME_HOSTS, e.g. "host=127.0.0.1:8080,other=127.0.0.1:9000", sends
 // requests for a listed host name as plain HTTP to that address on this machine, with the original
 // Host header. Without it, on a machine without internet, requests end in their error path.
@@ -25,7 +25,7 @@ namespace UnityEngine
 				if (t.Result.status >= 400) error = t.Result.status + " " + t.Result.reason;
 				else error = t.Result.failure;
 				isDone = true;
-			});
+			}).Wait();
 		}
 	}
 
@@ -103,7 +103,7 @@ namespace UnityEngine.Networking
 				error = isNetworkError ? t.Result.failure : isHttpError ? "HTTP/1.1 " + t.Result.status + " " + t.Result.reason : null;
 				op.progress = 1f;
 				op.isDone = true;
-			});
+			}).Wait();
 			return op;
 		}
 	}

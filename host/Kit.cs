@@ -1,0 +1,71 @@
+// Helpers for the scene builders: objects, UI elements wired as the inspector would, and blank
+// placeholder art (named clips with a length, sprites, textures, curves).
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Kit
+{
+	public static GameObject Obj(string name, Transform parent = null, string tag = null, bool active = true)
+	{
+		var go = new GameObject(name);
+		if (parent != null) go.transform.SetParent(parent, false);
+		if (tag != null) go.tag = tag;
+		if (!active) go.SetActive(false);
+		return go;
+	}
+
+	public static T Add<T>(string name, Transform parent = null, string tag = null, bool active = true) where T : Component
+	{
+		return Obj(name, parent, tag, active).AddComponent<T>();
+	}
+
+	public static Text Text(string name, Transform parent, string text = "")
+	{
+		Text t = Add<Text>(name, parent);
+		t.text = text;
+		return t;
+	}
+
+	public static Button Button(string name, Transform parent, Action onClick)
+	{
+		Button b = Add<Button>(name, parent);
+		if (onClick != null) b.onClick.AddPersistentListener(() => onClick());
+		return b;
+	}
+
+	public static Image Image(string name, Transform parent)
+	{
+		Image i = Add<Image>(name, parent);
+		i.sprite = Sprite(name);
+		return i;
+	}
+
+	public static GameObject Prefab(GameObject go) { return Engine.MakePrefab(go); }
+
+	public static AudioClip Clip(string name, float length = 1f) { return new AudioClip(name, length); }
+	public static AudioClip[] Clips(string name, int count, float length = 1f)
+	{
+		var clips = new AudioClip[count];
+		for (int i = 0; i < count; i++) clips[i] = Clip(name + "_" + i, length);
+		return clips;
+	}
+	public static Sprite Sprite(string name) { return new Sprite { name = name }; }
+	public static Sprite[] Sprites(string name, int count)
+	{
+		var sprites = new Sprite[count];
+		for (int i = 0; i < count; i++) sprites[i] = Sprite(name + "_" + i);
+		return sprites;
+	}
+	public static Texture2D Texture(string name) { return new Texture2D(64, 64) { name = name }; }
+	public static AnimationCurve Curve() { return new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)); }
+
+	// The language files shipped with the game's code.
+	public static TextAsset Language(int index)
+	{
+		using Stream s = typeof(Language_Changer_Manager).Assembly.GetManifestResourceStream("Languages/" + index + ".xml");
+		using var reader = new StreamReader(s);
+		return new TextAsset(reader.ReadToEnd()) { name = index.ToString() };
+	}
+}
