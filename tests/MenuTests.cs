@@ -1,0 +1,250 @@
+// The menu jobs of the preloading and main_menu scenes, played by typed commands through the host.
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class MenuTests : IDisposable
+{
+	// The country lookup of GeoData, answered from this machine (GAME_HOSTS) as a phone online would.
+	static readonly int geo_port = StartGeoAnswer();
+	readonly string hosts = Environment.GetEnvironmentVariable("GAME_HOSTS");
+
+	public MenuTests() { Environment.SetEnvironmentVariable("GAME_HOSTS", "geoip-db.com=127.0.0.1:" + geo_port); }
+	public void Dispose() { Environment.SetEnvironmentVariable("GAME_HOSTS", hosts); }
+
+	static int StartGeoAnswer()
+	{
+		var probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		var listener = new HttpListener();
+		listener.Prefixes.Add("http://*:" + port + "/");
+		listener.Start();
+		new Thread(() =>
+		{
+			while (true)
+			{
+				HttpListenerContext c = listener.GetContext();
+				byte[] body = Encoding.UTF8.GetBytes("{\"country_code\":\"DE\",\"country_name\":\"Germany\",\"city\":null}");
+				c.Response.OutputStream.Write(body, 0, body.Length);
+				c.Response.Close();
+			}
+		}) { IsBackground = true }.Start();
+		return port;
+	}
+
+	// Launch, consent, and load the menu; pick English on the first-launch language panel unless the
+	// test picks.
+	static Game MainMenu(bool pick_english = true)
+	{
+		var g = new Game();
+		Assert.Equal("Germany", PlayerPrefs.GetString("which_country"));
+		g.Run("click consent_yes", "wait 7");
+		Assert.Equal("main_menu", SceneManager.GetActiveScene().name);
+		if (pick_english) g.Run("click lang_0");
+		return g;
+	}
+
+	static bool Shown(string name) { return UnityEngine.Object.FindObjectsOfType<GameObject>().Any(o => o.name == name); }
+
+	[Fact]
+	public void Consent_starts_the_fake_loading_bar_then_the_main_menu()
+	{
+		using var g = new Game();
+		Assert.Contains("consent_yes [button]", g.Run("screen"));
+
+		string loading = g.Run("click consent_yes", "wait 3", "screen");
+
+		Assert.Equal(1, PlayerPrefs.GetInt("UserConsent"));
+		Assert.Contains("scene preloading", loading);
+		Assert.Contains("loading_bar fill 0.5", loading);
+		string menu = g.Run("wait 4", "screen");
+		Assert.Contains("scene main_menu", menu);
+		Assert.Contains("languages_panel", menu);
+	}
+
+	[Fact]
+	public void Arabic_language_choice_shows_shaped_texts()
+	{
+		using Game g = MainMenu(false);
+
+		g.Run("click lang_5");
+
+		Assert.Equal(5, PlayerPrefs.GetInt("language_selected"));
+		string label = Game.Find<Text>("rate_us_label").text;
+		Assert.NotEqual("RATE US", label);
+		Assert.All(label, c => Assert.InRange(c, '\uFE70', '\uFEFF'));	// Arabic presentation forms
+	}
+
+	[Fact]
+	public void Music_and_sound_toggles_mute_and_the_slider_sets_sensitivity()
+	{
+		using Game g = MainMenu();
+		g.Run("click settings");
+		Assert.True(g.Logged("sound: click"));
+		Slider slider = Game.Find<Slider>("sensitivity");
+		Assert.Equal(0.25f, slider.value);	// sen_value 0.5 shown halved
+
+		string screen = g.Run("click music", "click sound", "screen");
+
+		Assert.Equal("yes", PlayerPrefs.GetString("Music"));
+		Assert.Equal("yes", PlayerPrefs.GetString("Sound"));
+		Assert.Contains("music_off \"MUSIC OFF\"", screen);
+		Assert.Contains("sound_off \"SOUND OFF\"", screen);
+		int sounds = g.log.Count(l => l.StartsWith("sound:"));
+		g.Run("click settings_back");
+		Assert.Equal(sounds, g.log.Count(l => l.StartsWith("sound:")));
+		// The slider's change event (no typed command moves a slider yet) calls on_slider_change.
+		slider.value = 0.8f;
+		slider.GetComponent<sensitivity_value>().on_slider_change();
+		Assert.Equal(1.6f, PlayerPrefs.GetFloat("sen_value"), 3);
+	}
+
+	[Fact]
+	public void Level_buttons_follow_levels_unlocked_and_a_level_loads_scene_1()
+	{
+		using Game g = MainMenu();
+		PlayerPrefs.SetInt("levels_unlocked", 3);
+
+		g.Run("click play");
+
+		Assert.True(Shown("level_3"));
+		Assert.False(Shown("level_4"));
+		Assert.True(Shown("locked_4"));
+		g.Run("click level_3", "wait 2");
+		Assert.Equal("1", SceneManager.GetActiveScene().name);
+		Assert.Equal(3, GameManager.level_no);
+	}
+
+	[Fact]
+	public void Missions_unlock_every_30_levels()
+	{
+		using Game g = MainMenu();
+		PlayerPrefs.SetInt("levels_unlocked", 30);
+
+		g.Run("click play", "click missions");
+
+		Assert.True(Shown("mission_2"));
+		Assert.True(Shown("mission_locked_3"));
+		g.Run("click mission_2");
+		Assert.Equal(1, main_menu_1.mission_no);
+		Assert.True(Shown("locked_1"));	// none of mission 2's levels cleared yet
+		Assert.False(Shown("level_1"));
+	}
+
+	[Fact]
+	public void Weapon_is_bought_with_enough_coins_and_refused_with_too_few()
+	{
+		using Game g = MainMenu();
+		g.Run("click weapons", "click next_weapon");
+
+		g.Run("click buy_gun_2");	// price 10, coins 10
+
+		Assert.Equal(0, PlayerPrefs.GetInt("total_coins"));
+		Assert.Equal(2, PlayerPrefs.GetInt("current_weapon"));
+		string refused = g.Run("click next_weapon", "click buy_gun_3", "screen");	// price 30
+		Assert.Contains("nec_panel", refused);
+		Assert.Equal(0, PlayerPrefs.GetInt("total_coins"));
+		Assert.Equal(2, PlayerPrefs.GetInt("current_weapon"));
+	}
+
+	[Fact]
+	public void Store_sells_medic_kits_and_air_strikes_for_coins()
+	{
+		using Game g = MainMenu();
+		g.Run("click store", "click medic_tab");
+
+		string bought = g.Run("click buy_medic_1", "screen");	// 1 kit for 5 of 10 coins
+
+		Assert.Equal(5, PlayerPrefs.GetInt("total_coins"));
+		Assert.Equal(3, PlayerPrefs.GetInt("medic_pack_count"));
+		Assert.Contains("medic_count \"3\"", bought);
+		string refused = g.Run("click air_strike_tab", "click buy_air_strike_1", "screen");	// costs 10
+		Assert.Contains("nec_panel", refused);
+		Assert.Equal(1, PlayerPrefs.GetInt("air_strike_count"));
+		Assert.Equal(5, PlayerPrefs.GetInt("total_coins"));
+	}
+
+	[Fact]
+	public void Tutorial_steps_advance_main_menu_tut()
+	{
+		using Game g = MainMenu();
+		string[] clicks = { "tut_start", "settings", "tut_sound", "settings_back", "play", "levels_back", "weapons",
+			"next_weapon", "upgrade_gun_2", "tut_upgrade", "tut_not_enough_ok", "tut_upgrade_back", "play_weapon" };
+		var steps = new System.Collections.Generic.List<int> { PlayerPrefs.GetInt("main_menu_tut") };
+
+		foreach (string c in clicks)
+		{
+			g.Run("click " + c);
+			steps.Add(PlayerPrefs.GetInt("main_menu_tut"));
+		}
+
+		Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 6, 6, 8, 9, 10, 11, 12, 13 }, steps);
+		Assert.False(tut_manager_for_main_menu.is_tut_running);
+	}
+
+	[Fact]
+	public void Exit_asks_for_a_rating_first_then_quits()
+	{
+		using Game g = MainMenu();
+
+		g.Run("click exit", "click rate_now");
+
+		Assert.True(g.Logged("open URL: https://play.google.com/store/apps/details?id=com.example.game"));
+		Assert.Equal(1, PlayerPrefs.GetInt("rate_us_pressed"));
+		Assert.False(g.Logged("application quit"));
+		g.Run("click exit");
+		Assert.True(g.Logged("application quit"));
+	}
+
+	[Fact]
+	public void Link_buttons_open_their_pages()
+	{
+		using Game g = MainMenu();
+
+		g.Run("click more_games", "click other_game", "click share", "click settings", "click privacy");
+
+		Assert.True(g.Logged("open URL: https://play.google.com/store/apps/developer?id=Example+Studio"));
+		Assert.True(g.Logged("open URL: https://play.google.com/store/apps/details?id=com.example.othergame"));
+		Assert.True(g.Logged("share: "));
+		Assert.True(g.Logged("open URL: https://studio.example/privacy-policy/"));
+	}
+
+	[Fact]
+	public void Coin_pack_adds_its_coins_only_when_paid()
+	{
+		using Game g = MainMenu();
+		g.Run("click buy_coins");
+
+		g.Run("click pack_2");
+
+		Assert.True(g.Logged("billing: cash_pack_2 refused"));
+		Assert.Equal(10, PlayerPrefs.GetInt("total_coins"));
+		Billing.answer_paid_for_tests(true);
+		string paid = g.Run("click pack_2", "screen");
+		Assert.Equal(1210, PlayerPrefs.GetInt("total_coins"));
+		Assert.Contains("nec_coins \"1210\"", paid);
+	}
+
+	[Fact]
+	public void Remove_ads_when_paid_hides_the_remove_ads_buttons_and_stops_ads()
+	{
+		using Game g = MainMenu();
+		Billing.answer_paid_for_tests(true);
+
+		g.Run("click remove_ads");
+
+		Assert.Equal(1, PlayerPrefs.GetInt("RemoveAds"));
+		Assert.False(Shown("remove_ads"));
+		GameObject.FindGameObjectWithTag("ads_obj").SendMessage("start_ad");
+		Assert.False(g.Logged("ads: interstitial"));
+	}
+}
