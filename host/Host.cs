@@ -140,6 +140,8 @@ public static class Host
 		string what = "";
 		if (t.GetComponent<Text>() is Text text && text.enabled) what += " \"" + text.text + "\"";
 		if (t.GetComponent<Image>() is Image image && image.enabled && image.type == Image.Type.Filled) what += " fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
+		if (t.GetComponent<Image>() is Image tinted && tinted.enabled && (tinted.color.r < 1 || tinted.color.g < 1 || tinted.color.b < 1))
+			what += string.Format(CultureInfo.InvariantCulture, " color ({0:0.##}, {1:0.##}, {2:0.##})", tinted.color.r, tinted.color.g, tinted.color.b);
 		if (t.GetComponent<Slider>() is Slider slider) what += " value " + slider.value.ToString("0.00", CultureInfo.InvariantCulture);
 		if (t.GetComponent<Button>() != null) what += " [button]";
 		bool ui = what != "" || t.GetComponent<RectTransform>() != null || t.GetComponent<Image>() != null;

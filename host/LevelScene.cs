@@ -70,8 +70,8 @@ public static class LevelScene
 		spawner.number_of_drone = PerLevel(l => 0);
 
 		// ---- the player: tower, crewed flak gun, camera ----
-		GameObject tower = Obj("tower", null, new Vector3(0, 2.5f, 0), "base");
-		Box(tower, Vector3.zero, new Vector3(6, 5, 6), false);
+		GameObject tower = Obj("tower", null, new Vector3(0, 2.25f, 0), "base");
+		Box(tower, Vector3.zero, new Vector3(6, 4.5f, 6), false);
 
 		GameObject player = Obj("Player", null, new Vector3(0, 6, 0), "Player");
 		player.layer = IgnoreRaycast;
@@ -630,7 +630,7 @@ public static class LevelScene
 		go.layer = IgnoreRaycast;
 		enemy_rocket_mover mover = go.AddComponent<enemy_rocket_mover>();
 		mover.is_rocket = true;
-		mover.damage = 15f;
+		mover.damage = 10f;
 		mover.hit_particles = hit;
 		Projectile(go);
 		return go;
@@ -915,6 +915,7 @@ public static class LevelScene
 		// Yaw from -60 to 60 degrees, starting straight ahead.
 		start.rot_x_limits = new Vector3(60, -60, 0);
 		start.should_not_fog = !warzone;
+		start.speed_of_chasing = 8f;
 		env.AddComponent<env_component_toner>();
 
 		GameObject ground = Obj("ground", env.transform, new Vector3(0, -1, 60), "ground");

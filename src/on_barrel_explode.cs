@@ -79,11 +79,11 @@ public class on_barrel_explode : MonoBehaviour
                 // takes none. A soldier 5 units away takes 50.
                 if (distance < min_explode_distance && soldier != null)
                 {
-                    soldier.SendMessage("TakeDamage", 1000f);
+                    soldier.SendMessage("damage_is", 1000f);
                 }
                 else if (distance < max_explode_distance && soldier != null)
                 {
-                    soldier.SendMessage("TakeDamage", 50f);
+                    soldier.SendMessage("damage_is", 50f);
                 }
                 // Every tagged soldier is told to start shooting, even one out of range.
                 soldier.SendMessage("start_shooting", SendMessageOptions.DontRequireReceiver);

@@ -225,7 +225,8 @@ namespace UnityEngine
 			foreach (PendingInvoke i in invokes.Where(i => Time.time >= i.at).ToList())
 			{
 				invokes.Remove(i);
-				if (i.target) CallMessage(i.target, i.method);
+				MethodInfo m = i.target ? FindMethod(i.target.GetType(), i.method) : null;
+				if (m != null) Call(i.target, m, null);
 			}
 			foreach (Coroutine c in coroutines.ToList())
 				if (!c.done && c.steppedFrame != Time.frameCount && c.Ready()) c.Step();

@@ -41,6 +41,7 @@ namespace UnityEngine
 		public bool isPlaying { get { return !paused && Time.time < endsAt; } }
 	}
 
+	[Serializable]
 	public class AnimationState
 	{
 		public string name;

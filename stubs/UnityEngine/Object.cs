@@ -140,7 +140,7 @@ namespace UnityEngine
 					return newList;
 			}
 			Type type = value.GetType();
-			if (type.IsClass && type.IsSerializable && type.Assembly != typeof(Object).Assembly && !(value is Delegate))
+			if (type.IsClass && type.IsSerializable && !(value is Delegate))
 			{
 				object copy = Activator.CreateInstance(type, true);
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
