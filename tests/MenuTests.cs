@@ -247,4 +247,17 @@ public class MenuTests : IDisposable
 		GameObject.FindGameObjectWithTag("ads_obj").SendMessage("start_ad");
 		Assert.False(g.Logged("ads: interstitial"));
 	}
+
+	[Fact]
+	public void Pause_in_a_level_shows_the_house_interstitial()
+	{
+		using Game g = MainMenu();
+		g.Run("click play", "click level_1", "wait 3", "click start", "wait 2");
+
+		string paused = g.Run("click pause", "screen");
+
+		Assert.True(g.Logged("ads: interstitial"));
+		Assert.Contains("pause_panel", paused);
+		Assert.Matches(@"level_interstitial_\d_close \[button\]", paused);
+	}
 }
