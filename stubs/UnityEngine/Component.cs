@@ -18,7 +18,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
-		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public bool CompareTag(string tag) { return go.CompareTag(tag); }
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
@@ -52,8 +51,6 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public static void print(object message) { Debug.Log(message); }
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			var c = new Coroutine(this, routine);
@@ -83,9 +80,6 @@ namespace UnityEngine
 		}
 
 		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.PendingInvoke(this, methodName, Time.time + time)); }
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.target == this); }
-		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
-		public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.target == this && i.method == methodName); }
 	}
 
 	public class YieldInstruction { }
@@ -101,9 +95,6 @@ namespace UnityEngine
 		internal float seconds;
 		public WaitForSecondsRealtime(float time) { seconds = time; }
 	}
-
-	public class WaitForEndOfFrame : YieldInstruction { }
-	public class WaitForFixedUpdate : YieldInstruction { }
 
 	// A running coroutine: a stack of iterators (nested ones on top) and what the top waits on.
 	public sealed class Coroutine : YieldInstruction

@@ -16,7 +16,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public float volume = 1f;
 		[EngineState] float endsAt = -1f;
 		[EngineState] bool paused;
 
@@ -194,7 +193,6 @@ namespace UnityEngine.AI
 	public class NavMeshAgent : Behaviour
 	{
 		public float speed = 3.5f;
-		public float stoppingDistance;
 		[EngineState] Vector3? destination;
 		[EngineState] bool stopped;
 		public Vector3 velocity { get; set; }
