@@ -738,7 +738,7 @@ public static class LevelScene
 		animator.stateTags["hit_reaction"] = "hit_tag";
 		animator.stateTags["hit_state"] = "hit_tag";
 		animator.stateTags["hit_state_2"] = "hit_tag";
-		animator.Play("walk");
+		model.AddComponent<SoldierAnimatorController>();
 
 		enemy_damage damage = go.AddComponent<enemy_damage>();
 		damage.blood_prefab = blood;

@@ -231,6 +231,7 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.ToList())
 				if (!c.done && c.steppedFrame != Time.frameCount && c.Ready()) c.Step();
 
+			foreach (Behaviour b in Running()) CallMessage(b, "LateUpdate");
 			GUI.BeginFrame();
 			foreach (Behaviour b in Running()) CallMessage(b, "OnGUI");
 			Input.EndFrame();
