@@ -68,4 +68,33 @@ public static class Kit
 		using var reader = new StreamReader(s);
 		return new TextAsset(reader.ReadToEnd()) { name = index.ToString() };
 	}
+
+	// The game's own banners and interstitial, shown where the ad service would show its ads.
+	public static GameObject[] HouseAds(Transform canvas)
+	{
+		custom_banner banner = Add<custom_banner>("custom_banner", canvas);
+		custom_banner_timer timer = Add<custom_banner_timer>("custom_banner_timer", canvas);
+		Custom_Interstitial interstitial = Add<Custom_Interstitial>("custom_interstitial", canvas);
+		string[] games = { "com.example.skydefender", "com.example.harborsiege" };
+		banner.banners = new GameObject[games.Length];
+		timer.banners = new GameObject[games.Length];
+		interstitial.Ads = new GameObject[games.Length];
+		for (int i = 0; i < games.Length; i++)
+		{
+			string game = games[i];
+			banner.banners[i] = Image("banner_" + i, banner.transform).gameObject;
+			Button("banner_" + i + "_open", banner.banners[i].transform, () => banner.open_link(game));
+			Button("banner_" + i + "_more", banner.banners[i].transform, () => banner.more_game_pressed_1());
+			timer.banners[i] = Image("timed_banner_" + i, timer.transform).gameObject;
+			Button("timed_banner_" + i + "_open", timer.banners[i].transform, () => timer.open_link(game));
+			interstitial.Ads[i] = Image("interstitial_" + i, interstitial.transform).gameObject;
+			Button("interstitial_" + i + "_install", interstitial.Ads[i].transform, () => interstitial.open_game(game));
+			Button("interstitial_" + i + "_privacy", interstitial.Ads[i].transform, () => interstitial.open_privacy());
+			Button("interstitial_" + i + "_close", interstitial.Ads[i].transform, () => interstitial.close_btn());
+			banner.banners[i].SetActive(false);
+			timer.banners[i].SetActive(false);
+			interstitial.Ads[i].SetActive(false);
+		}
+		return new[] { banner.gameObject, timer.gameObject, interstitial.gameObject };
+	}
 }

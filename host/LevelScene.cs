@@ -431,7 +431,7 @@ public static class LevelScene
 		loader.loading_bar = Kit.Image("loading_bar", loading.transform);
 		loader.loading_bar.type = Image.Type.Filled;
 		gui.loading_obj = loading;
-		loader.objs = HouseAds(canvas);
+		loader.objs = Kit.HouseAds(canvas);
 
 		// ---- the bird attack's fade ----
 		enemy_effect_controller effect = Kit.Add<enemy_effect_controller>("enemy_effect_controller", null, "enemy_effect_controller");
@@ -515,30 +515,6 @@ public static class LevelScene
 		Kit.Button("nec_remove_ads", n, () => packs.remove_ads()).gameObject.AddComponent<can_enable>().is_remove_button = true;
 		Kit.Button("nec_ok", n, () => packs.ok_pressed());
 		return nec;
-	}
-
-	// The game's own banners and interstitial, shown where the ad service would show its ads.
-	static GameObject[] HouseAds(Transform canvas)
-	{
-		custom_banner banner = Kit.Add<custom_banner>("custom_banner", canvas);
-		custom_banner_timer timer = Kit.Add<custom_banner_timer>("custom_banner_timer", canvas);
-		Custom_Interstitial interstitial = Kit.Add<Custom_Interstitial>("custom_interstitial", canvas);
-		string[] games = { "com.example.skydefender", "com.example.harborsiege" };
-		banner.banners = new GameObject[games.Length];
-		timer.banners = new GameObject[games.Length];
-		interstitial.Ads = new GameObject[games.Length];
-		for (int i = 0; i < games.Length; i++)
-		{
-			string game = games[i];
-			banner.banners[i] = Kit.Image("level_banner_" + i, banner.transform).gameObject;
-			Kit.Button("level_banner_" + i + "_open", banner.banners[i].transform, () => banner.open_link(game));
-			timer.banners[i] = Kit.Image("level_timed_banner_" + i, timer.transform).gameObject;
-			Kit.Button("level_timed_banner_" + i + "_open", timer.banners[i].transform, () => timer.open_link(game));
-			interstitial.Ads[i] = Kit.Image("level_interstitial_" + i, interstitial.transform).gameObject;
-			Kit.Button("level_interstitial_" + i + "_install", interstitial.Ads[i].transform, () => interstitial.open_game(game));
-			Kit.Button("level_interstitial_" + i + "_close", interstitial.Ads[i].transform, () => interstitial.close_btn());
-		}
-		return new[] { banner.gameObject, timer.gameObject, interstitial.gameObject };
 	}
 
 	// store1: the OnGUI store on the InGameGUI object (drawn only while is_store_selected).

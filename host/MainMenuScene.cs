@@ -1,5 +1,6 @@
 // The `main_menu` scene: language, settings, mission and level selection, weapons, the item store,
 // the coin packs, rate-us, links, house ads and the main-menu tutorial.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -240,7 +241,7 @@ public static class MainMenuScene
 		Kit.Button("want_to_rate_no", want_to_rate.transform, () => menu.yes_or_no(0));
 
 		// ---- house ads ----
-		HouseAds(canvas, loader);
+		loader.objs = Kit.HouseAds(canvas).Take(2).ToArray();
 
 		// ---- main-menu tutorial: hints in step order ----
 		Transform t = tutorials.transform;
@@ -334,34 +335,5 @@ public static class MainMenuScene
 		ad.games_links = new[] { "com.example.skydefender", "com.example.harborsiege" };
 		Kit.Button("sponsored_open", ad.transform, () => ad.open_link());
 		Kit.Button("sponsored_privacy", ad.transform, () => ad.open_sponsored_link());
-	}
-
-	// The game's own banners and interstitial, shown where the ad service would show its ads.
-	static void HouseAds(Transform canvas, loading_text loader)
-	{
-		custom_banner banner = Kit.Add<custom_banner>("custom_banner", canvas);
-		custom_banner_timer timer = Kit.Add<custom_banner_timer>("custom_banner_timer", canvas);
-		Custom_Interstitial interstitial = Kit.Add<Custom_Interstitial>("custom_interstitial", canvas);
-		string[] games = { "com.example.skydefender", "com.example.harborsiege" };
-		banner.banners = new GameObject[games.Length];
-		timer.banners = new GameObject[games.Length];
-		interstitial.Ads = new GameObject[games.Length];
-		for (int i = 0; i < games.Length; i++)
-		{
-			string game = games[i];
-			banner.banners[i] = Kit.Image("banner_" + i, banner.transform).gameObject;
-			Kit.Button("banner_" + i + "_open", banner.banners[i].transform, () => banner.open_link(game));
-			Kit.Button("banner_" + i + "_more", banner.banners[i].transform, () => banner.more_game_pressed_1());
-			timer.banners[i] = Kit.Image("timed_banner_" + i, timer.transform).gameObject;
-			Kit.Button("timed_banner_" + i + "_open", timer.banners[i].transform, () => timer.open_link(game));
-			interstitial.Ads[i] = Kit.Image("interstitial_" + i, interstitial.transform).gameObject;
-			Kit.Button("interstitial_" + i + "_install", interstitial.Ads[i].transform, () => interstitial.open_game(game));
-			Kit.Button("interstitial_" + i + "_privacy", interstitial.Ads[i].transform, () => interstitial.open_privacy());
-			Kit.Button("interstitial_" + i + "_close", interstitial.Ads[i].transform, () => interstitial.close_btn());
-			banner.banners[i].SetActive(false);
-			timer.banners[i].SetActive(false);
-			interstitial.Ads[i].SetActive(false);
-		}
-		loader.objs = new[] { banner.gameObject, timer.gameObject };
 	}
 }

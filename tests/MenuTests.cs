@@ -258,6 +258,6 @@ public class MenuTests : IDisposable
 
 		Assert.True(g.Logged("ads: interstitial"));
 		Assert.Contains("pause_panel", paused);
-		Assert.Matches(@"level_interstitial_\d_close \[button\]", paused);
+		Assert.Matches(@"interstitial_\d_close \[button\]", paused);
 	}
 }
