@@ -489,7 +489,8 @@ public static class LevelScene
 			Kit.Button("store_price_info_" + kinds[k], s, () => shop.Show_Price_Panel(panel));
 			shop.price_buy_panels[k] = Kit.Image("store_price_panel_" + kinds[k], s).gameObject;
 		}
-		Kit.Button("store_buy_coins", s, () => shop.open_nec_panel());
+		// Two calls on the button, as the inspector wires them: the packs return to the store.
+		Kit.Button("store_buy_coins", s, () => { shop.open_nec_panel(); nec.GetComponent<nec_selection>().set_prev_panel(store); });
 		Kit.Button("store_back", s, () => shop.back_pressed());
 		return store;
 	}

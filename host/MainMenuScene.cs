@@ -202,7 +202,7 @@ public static class MainMenuScene
 		Coins("store_coins", st);
 		Kit.Add<Text>("medic_count", st).gameObject.AddComponent<show_values>().key_name = "medic_pack_count";
 		Kit.Add<Text>("air_strike_count", st).gameObject.AddComponent<show_values>().key_name = "air_strike_count";
-		Kit.Button("store_more_coins", st, () => shop.open_nec_panel());
+		Kit.Button("store_more_coins", st, () => menu.open_nec_panel());
 		Kit.Button("store_back", st, () => shop.back_pressed());
 		shop.level_selection_panel = levels;
 		shop.nec_panel = nec;

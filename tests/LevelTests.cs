@@ -386,7 +386,7 @@ public class LevelTests
 		Assert.Equal("dead_soldier", soldier.tag);
 		Assert.True(golden == null);
 		Assert.Equal(1f, Time.timeScale);
-		golden_effect_controller.is_golden_bullet = false;	// as the caller ends the kill-cam
+		Assert.False(golden_effect_controller.is_golden_bullet);	// the enemies move again
 
 		Game.Find<Transform>("bird").gameObject.SendMessage("start_shooting");
 		Assert.True(WaitFor(g, () => Shown("level_fail_panel"), 60));
