@@ -37,21 +37,25 @@ public class position_distributor : MonoBehaviour {
         return a;
     }
 
-    public void get_random_position (enemy_movement1 movement_script, int recieve) {
-        // With no other slot free the soldier keeps the one it has; with none at all it gets no answer.
-        if (!any_free(pos_free_lock_wand)) {
-            if (recieve != -1) {
-                movement_script.set_next_firing_pos(wand_pos[recieve], recieve);
-            }
-            return;
+    // Locks a free slot for a soldier and frees the one it gives back. With no other slot free the
+    // soldier keeps the one it has; with none at all the answer is -1.
+    int take_slot (bool[] locks, int recieve) {
+        if (!any_free(locks)) {
+            return recieve;
         }
-        counter_wand = random_free(pos_free_lock_wand);
-        // clears the old position
+        int slot = random_free(locks);
         if (recieve != -1) {
-            pos_free_lock_wand[recieve] = false;
+            locks[recieve] = false;
         }
-        pos_free_lock_wand[counter_wand] = true;
-        movement_script.set_next_firing_pos(wand_pos[counter_wand], counter_wand);
+        locks[slot] = true;
+        return slot;
+    }
+
+    public void get_random_position (enemy_movement1 movement_script, int recieve) {
+        counter_wand = take_slot(pos_free_lock_wand, recieve);
+        if (counter_wand != -1) {
+            movement_script.set_next_firing_pos(wand_pos[counter_wand], counter_wand);
+        }
     }
 
     /// <summary>
@@ -76,19 +80,10 @@ public class position_distributor : MonoBehaviour {
     }
 
     public void get_random_attacking_pos_2 (enemy_attacking_1 attacking_script, int recieve) {
-        if (!any_free(pos_free_lock_attacking)) {
-            if (recieve != -1) {
-                attacking_script.next_pos_is(attacking_pos[recieve], recieve);
-            }
-            return;
+        counter_attacking = take_slot(pos_free_lock_attacking, recieve);
+        if (counter_attacking != -1) {
+            attacking_script.next_pos_is(attacking_pos[counter_attacking], counter_attacking);
         }
-        counter_attacking = random_free(pos_free_lock_attacking);
-        // clears the old position
-        if (recieve != -1) {
-            pos_free_lock_attacking[recieve] = false;
-        }
-        pos_free_lock_attacking[counter_attacking] = true;
-        attacking_script.next_pos_is(attacking_pos[counter_attacking], counter_attacking);
     }
 
     public void release_attacking_pos (int recieve) {
