@@ -66,10 +66,6 @@ namespace UnityEngine
 			return StartCoroutine((IEnumerator)method.Invoke(this, args));
 		}
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (var c in Engine.coroutines.Where(c => c.owner == this && c.Runs(routine)).ToList()) c.Stop();
-		}
 		public void StopCoroutine(string methodName)
 		{
 			foreach (var c in Engine.coroutines.Where(c => c.owner == this && c.methodName == methodName).ToList()) c.Stop();
@@ -114,7 +110,6 @@ namespace UnityEngine
 			stack.Push(routine);
 		}
 
-		internal bool Runs(IEnumerator routine) { return stack.Contains(routine); }
 		internal void Stop() { done = true; Engine.coroutines.Remove(this); }
 
 		internal bool Ready()

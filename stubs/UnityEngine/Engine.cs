@@ -119,7 +119,7 @@ namespace UnityEngine
 
 		internal static void ScheduleDestroy(Object obj, float at) { destroys.Add((obj, at)); }
 
-		public static void DestroyNow(Object obj)
+		internal static void DestroyNow(Object obj)
 		{
 			if (!obj) return;
 			if (obj is GameObject go)
