@@ -37,10 +37,10 @@ public static class Host
 		Frame();
 	}
 
-	// A frame that loads a scene is followed by one more, so the new scene's Start calls have run
-	// before the next command, as Unity runs them before any input is read.
 	static void Quit() { quit = true; }
 
+	// A frame that loads a scene is followed by one more, so the new scene's Start calls have run
+	// before the next command, as Unity runs them before any input is read.
 	public static void Frame()
 	{
 		int scene = SceneManager.GetActiveScene().buildIndex;
@@ -78,10 +78,6 @@ public static class Host
 				Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true));
 				Frame();
 				return;
-			case "tap":
-				Engine.Tap(new Vector2(Number(w[1]), Number(w[2])));
-				Frame();
-				return;
 			case "wait":
 				Wait(Number(w[1]));
 				return;
@@ -95,7 +91,7 @@ public static class Host
 				quit = true;
 				return;
 			default:
-				output.WriteLine("commands: click NAME | hold NAME SECONDS | drag DX DY | key F | tap X Y | wait SECONDS | screen | prefs | quit");
+				output.WriteLine("commands: click NAME | hold NAME SECONDS | drag DX DY | key F | wait SECONDS | screen | prefs | quit");
 				return;
 		}
 	}
@@ -124,14 +120,12 @@ public static class Host
 		Engine.SetTouches();
 	}
 
-	// The text stand-in for the renderer: the active UI objects, their texts and fill amounts, and
-	// what OnGUI drew in the last frame.
+	// The text stand-in for the renderer: the active UI objects, their texts and fill amounts.
 	public static void PrintScreen(TextWriter output)
 	{
 		output.WriteLine("scene " + SceneManager.GetActiveScene().name);
 		foreach (GameObject root in UnityEngine.Object.FindObjectsOfType<GameObject>().Where(g => g.transform.parent == null))
 			PrintUi(root.transform, 0, output);
-		foreach (string drawn in GUI.Drawn) output.WriteLine("  gui " + drawn);
 	}
 
 	static void PrintUi(Transform t, int depth, TextWriter output)

@@ -1,5 +1,5 @@
 // Helpers for the scene builders: objects, UI elements wired as the inspector would, and blank
-// placeholder art (named clips with a length, sprites, textures, curves).
+// placeholder art (named clips with a length, sprites, curves).
 using System;
 using System.IO;
 using UnityEngine;
@@ -7,18 +7,26 @@ using UnityEngine.UI;
 
 public static class Kit
 {
-	public static GameObject Obj(string name, Transform parent = null, string tag = null, bool active = true)
+	public static GameObject Obj(string name, Transform parent = null, string tag = null)
 	{
 		var go = new GameObject(name);
 		if (parent != null) go.transform.SetParent(parent, false);
 		if (tag != null) go.tag = tag;
-		if (!active) go.SetActive(false);
 		return go;
 	}
 
-	public static T Add<T>(string name, Transform parent = null, string tag = null, bool active = true) where T : Component
+	public static T Add<T>(string name, Transform parent = null, string tag = null) where T : Component
 	{
-		return Obj(name, parent, tag, active).AddComponent<T>();
+		return Obj(name, parent, tag).AddComponent<T>();
+	}
+
+	// A UI panel: an image, inactive unless asked.
+	public static GameObject Panel(string name, Transform parent, bool active = false, string tag = null)
+	{
+		GameObject panel = Image(name, parent).gameObject;
+		if (tag != null) panel.tag = tag;
+		panel.SetActive(active);
+		return panel;
 	}
 
 	public static Text Text(string name, Transform parent, string text = "")
@@ -58,7 +66,6 @@ public static class Kit
 		for (int i = 0; i < count; i++) sprites[i] = Sprite(name + "_" + i);
 		return sprites;
 	}
-	public static Texture2D Texture(string name) { return new Texture2D(64, 64) { name = name }; }
 	public static AnimationCurve Curve() { return new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)); }
 
 	// The language files shipped with the game's code.

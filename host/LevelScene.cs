@@ -1,7 +1,7 @@
 // The `1` scene: the level played (GameManager.level_no picks which). The player's crewed flak gun
 // on a tower by the shore, the HUD and its panels, the points enemies spawn at and move between,
 // the sound objects, and the prefabs the scripts instantiate (environments, boats, soldiers,
-// helicopters, humvees, drones, projectiles, effects), with blank placeholder art.
+// helicopters, humvees, projectiles, effects), with blank placeholder art.
 // Layout: the player stands at (0, 6, 0) looking along +z; the shore with the soldiers' spots runs
 // from z 20 to 40, the sea with the boats beyond it. Layer 9 (the player and the projectiles) is
 // the one the gun's crosshair ray skips.
@@ -33,11 +33,9 @@ public static class LevelScene
 		GameObject boat = Boat(boat_rocket, explosion);
 		GameObject heli = Heli(enemy_bullet, enemy_rocket, explosion);
 		GameObject humvee = Humvee(enemy_bullet, explosion);
-		GameObject drone = Drone(enemy_bullet, explosion);
 		GameObject player_bullet = PlayerBullet(explosion, small_explosion);
 		GameObject jet = Jet();
 		GameObject[] environments = { Environment("env_harbour", false, explosion, small_explosion), Environment("env_warzone", true, explosion, small_explosion) };
-		GameObject ragdoll = PlayerRagdoll();
 		GameObject glow = Effect("damage_glow", 0.5f);
 
 		// ---- the level set-up and the enemy spawner (first, so game_starter's Awake settles
@@ -60,7 +58,6 @@ public static class LevelScene
 		spawner.enemy_soldier_prefab = boat_soldier;
 		spawner.humvee_prefab = humvee;
 		spawner.heli_prefab = heli;
-		spawner.drone_prefab = drone;
 		spawner.number_of_waves = PerLevel(l => 1 + (l - 1) / 6);
 		spawner.max_number_of_waves = PerLevel(l => 3 + l / 3);
 		spawner.number_of_humvees = PerLevel(l => l < 2 ? 0 : 1 + (l - 2) / 10);
@@ -116,9 +113,7 @@ public static class LevelScene
 		GameObject gui_obj = Kit.Obj("InGameGUI", null, "ingamegui");
 		InGameGUI gui = gui_obj.AddComponent<InGameGUI>();
 		GameManager manager = gui_obj.AddComponent<GameManager>();
-		store1 store_gui = gui_obj.AddComponent<store1>();
-		store_gui.is_game_play = true;
-		OnGuiStore(store_gui);
+		gui_obj.AddComponent<store1>();
 		gui_obj.AddComponent<Share>();
 
 		GameObject items = Kit.Obj("store_item_controller", null, "store_item_controller");
@@ -179,14 +174,10 @@ public static class LevelScene
 		heli_spawn.trasn = Points("heli_spawn", heli_spawn.transform, new Vector3(-70, 25, 130), new Vector3(70, 25, 130));
 		class_of_trans heli_dest = Kit.Add<class_of_trans>("heli_dest_pos", null, "heli_dest_pos");
 		heli_dest.trasn = Points("heli_dest", heli_dest.transform, new Vector3(-12, 14, 55), new Vector3(12, 14, 55), new Vector3(0, 18, 60));
-		class_of_trans drone_first = Kit.Add<class_of_trans>("drone_dest_first_pos", null, "drone_dest_first_pos");
-		drone_first.trasn = Points("drone_first", drone_first.transform, new Vector3(0, 12, 45), new Vector3(10, 10, 50));
 
 		// Containers of wander points: GetComponentsInChildren includes the container itself.
 		Points("heli_way", Kit.Obj("heli_moving_container", null, "heli_moving_container").transform,
 			new Vector3(-15, 14, 55), new Vector3(0, 16, 60), new Vector3(15, 14, 55));
-		Points("drone_way", Kit.Obj("drone_moving_container", null, "drone_moving_container").transform,
-			new Vector3(-8, 10, 40), new Vector3(0, 12, 45), new Vector3(8, 10, 40));
 		Points("bird_way", Kit.Obj("bird_moving_container", null, "bird_moving_container").transform,
 			new Vector3(-30, 22, 70), new Vector3(0, 28, 90), new Vector3(30, 22, 70), new Vector3(0, 20, 60));
 
@@ -235,14 +226,6 @@ public static class LevelScene
 		// caller in the code.
 		Bird();
 
-		// The golden bullet kill-cam, switched on by whatever starts it (no caller in the code).
-		GameObject golden = Obj("golden_bullet", null, new Vector3(0, 7, 2));
-		GameObject golden_cam = Obj("golden_cam", golden.transform, new Vector3(0, 0.5f, -2));
-		Animation cam_anim = golden_cam.AddComponent<Animation>();
-		cam_anim.clips.Add(new AnimationState { name = "cam_anim1", length = 2.9f });
-		golden.AddComponent<golden_effect_controller>().cam_object = golden_cam;
-		golden.SetActive(false);
-
 		// ---- the HUD ----
 		Transform canvas = Kit.Add<RectTransform>("canvas").transform;
 		Hud(canvas, starter, gui, crew, turret_look, look, damage, barrel_look);
@@ -250,11 +233,10 @@ public static class LevelScene
 		// player_damage_controller's prefabs and points
 		damage.glow_Effect = glow;
 		damage.glow_position = glow_position;
-		damage.ragdol_player = ragdoll;
 
 		// ---- prefabs last: everything they hold is built ----
 		foreach (GameObject p in new[] { explosion, small_explosion, blood, enemy_bullet, enemy_rocket, boat_rocket, body_parts, soldier,
-			paratrooper, wandering_soldier, boat_soldier, boat, heli, humvee, drone, player_bullet, jet, ragdoll, glow })
+			paratrooper, wandering_soldier, boat_soldier, boat, heli, humvee, player_bullet, jet, glow })
 			Kit.Prefab(p);
 		foreach (GameObject p in environments) Kit.Prefab(p);
 	}
@@ -285,7 +267,7 @@ public static class LevelScene
 		look.slider_tex = zoom_area;
 
 		// ---- in-game panel ----
-		GameObject ingame = Panel("ingame_panel", canvas, true);
+		GameObject ingame = Kit.Panel("ingame_panel", canvas, true);
 		Transform h = ingame.transform;
 		gui.ingame_penel = ingame;
 		Image health = Kit.Image("player_health", h);
@@ -337,20 +319,20 @@ public static class LevelScene
 		Image overlay = Kit.Image("damage_overlay", canvas);
 		overlay.color = new Color(1f, 0f, 0f, 1f);
 		damage.damage_shower_texture = overlay;
-		GameObject scratches = Panel("scratches", canvas);
+		GameObject scratches = Kit.Panel("scratches", canvas);
 		damage.scraths = scratches;
 		damage.ingame_panel = ingame;
 		gui.scrath_panel = scratches;
 
 		// ---- start panel ----
-		GameObject start = Panel("start_panel", canvas, true);
+		GameObject start = Kit.Panel("start_panel", canvas, true);
 		starter.start_panel = start;
 		Kit.Text("level_label", start.transform, "LEVEL");
 		starter.level_show_text = Kit.Text("level_number", start.transform);
 		Kit.Button("start", start.transform, () => starter.start_the_game());
 
 		// ---- in-game tutorial ----
-		GameObject tutorials = Panel("tutorials", canvas, false, "tut_manager");
+		GameObject tutorials = Kit.Panel("tutorials", canvas, false, "tut_manager");
 		starter.tutorials = tutorials;
 		ingame_tutorial tut = tutorials.AddComponent<ingame_tutorial>();
 		tut.mouse_look_script = look;
@@ -360,7 +342,7 @@ public static class LevelScene
 		tut.medikit_panel = TutStep("tut_medikit_panel", tutorials.transform, "Use a medic kit to heal.", "tut_medikit", () => tut.medikit_pressed());
 
 		// ---- pause panel ----
-		GameObject pause = Panel("pause_panel", canvas);
+		GameObject pause = Kit.Panel("pause_panel", canvas);
 		gui.pause_panel = pause;
 		Kit.Button("resume", pause.transform, () => gui.resume_pressed());
 		Kit.Button("restart", pause.transform, () => gui.restart_btn_pressed());
@@ -369,7 +351,7 @@ public static class LevelScene
 		Kit.Button("quit_game", pause.transform, () => gui.exit());
 
 		// ---- level end panels ----
-		GameObject success = Panel("level_success_panel", canvas);
+		GameObject success = Kit.Panel("level_success_panel", canvas);
 		Transform s = success.transform;
 		gui.level_success_panel = success;
 		gui.game_end_total_coins = Kit.Text("success_coins", s);
@@ -387,34 +369,34 @@ public static class LevelScene
 		Kit.Text("success_rate_label", rate_button.transform, "RATE US");
 		rate_button.gameObject.AddComponent<rate_us_check>();
 
-		GameObject fail = Panel("level_fail_panel", canvas);
+		GameObject fail = Kit.Panel("level_fail_panel", canvas);
 		gui.level_fail_panel = fail;
 		Kit.Text("fail_label", fail.transform, "MISSION FAILED");
 		Kit.Button("fail_restart", fail.transform, () => gui.restart_btn_pressed());
 		Kit.Button("fail_home", fail.transform, () => gui.home_btn_pressed());
 		Kit.Button("fail_buy", fail.transform, () => gui.buy_button_pressed());
 
-		GameObject doubled = Panel("doubled_panel", canvas);
+		GameObject doubled = Kit.Panel("doubled_panel", canvas);
 		gui.doubled_panel = doubled;
 		gui.double_coins_text = Kit.Text("doubled_coins", doubled.transform);
 		Kit.Button("doubled_close", doubled.transform, () => gui.close_doubled_panel());
 
-		GameObject rate = Panel("rate_us_panel", canvas);
+		GameObject rate = Kit.Panel("rate_us_panel", canvas);
 		gui.rate_us_panel = rate;
 		Kit.Button("rate_us", rate.transform, () => gui.rate_us_pressed());
 		Kit.Button("rate_us_later", rate.transform, () => rate.SetActive(false));
 
-		GameObject rate_check = Panel("rate_check_panel", canvas);
+		GameObject rate_check = Kit.Panel("rate_check_panel", canvas);
 		gui.rate_us_check = rate_check;
 		Kit.Text("rate_check_question", rate_check.transform, "Do you like the game?");
 		Kit.Button("rate_check_yes", rate_check.transform, () => gui.yes_or_no(1));
 		Kit.Button("rate_check_no", rate_check.transform, () => gui.yes_or_no(0));
 
-		GameObject no_coins = Panel("not_enough_coin_panel", canvas);
+		GameObject no_coins = Kit.Panel("not_enough_coin_panel", canvas);
 		gui.not_enough_coin_panel = no_coins;
 		Kit.Button("not_enough_coin_back", no_coins.transform, () => gui.back_not_enough_coin());
 
-		GameObject end_ad = Panel("end_ad", canvas);
+		GameObject end_ad = Kit.Panel("end_ad", canvas);
 		gui.adv_obj = end_ad;
 		Kit.Button("end_ad_close", end_ad.transform, () => end_ad.SetActive(false));
 
@@ -424,7 +406,7 @@ public static class LevelScene
 		gui.store_panel = store;
 
 		// ---- loading panel and house ads ----
-		GameObject loading = Panel("loading_panel", canvas);
+		GameObject loading = Kit.Panel("loading_panel", canvas);
 		loading_text loader = loading.AddComponent<loading_text>();
 		loader.loading_string = Kit.Text("loading_label", loading.transform, "LOADING...");
 		loader.percentage_loaded = Kit.Text("loading_percentage", loading.transform, "0%");
@@ -432,20 +414,11 @@ public static class LevelScene
 		loader.loading_bar.type = Image.Type.Filled;
 		gui.loading_obj = loading;
 		loader.objs = Kit.HouseAds(canvas);
-
-		// ---- the bird attack's fade ----
-		enemy_effect_controller effect = Kit.Add<enemy_effect_controller>("enemy_effect_controller", null, "enemy_effect_controller");
-		Image fade = Kit.Image("bird_attack_fade", canvas);
-		curve_fadeout_image fade_script = fade.gameObject.AddComponent<curve_fadeout_image>();
-		fade_script.curve = Kit.Curve();
-		fade_script.next_obj = new GameObject[0];
-		fade.gameObject.SetActive(false);
-		effect.fade_in_object = fade.gameObject;
 	}
 
 	static GameObject TutStep(string name, Transform parent, string hint, string button, Action onClick)
 	{
-		GameObject panel = Panel(name, parent);
+		GameObject panel = Kit.Panel(name, parent);
 		Kit.Text(name + "_hint", panel.transform, hint);
 		Kit.Button(button, panel.transform, onClick);
 		return panel;
@@ -454,7 +427,7 @@ public static class LevelScene
 	// The item store of the level (store_selection): medic kits and air strikes for coins.
 	static GameObject StorePanel(Transform canvas, GameObject nec)
 	{
-		GameObject store = Panel("store_panel", canvas, false, "store");
+		GameObject store = Kit.Panel("store_panel", canvas, false, "store");
 		store_selection shop = store.AddComponent<store_selection>();
 		shop.nec_panel = nec;
 		Transform s = store.transform;
@@ -498,7 +471,7 @@ public static class LevelScene
 	// The coin packs (nec_selection), bought through the ads object.
 	static GameObject NecPanel(Transform canvas)
 	{
-		GameObject nec = Panel("nec_panel", canvas, false, "nec");
+		GameObject nec = Kit.Panel("nec_panel", canvas, false, "nec");
 		nec_selection packs = nec.AddComponent<nec_selection>();
 		Transform n = nec.transform;
 		packs.coins_count = new[] { 500, 1200, 2500, 6000, 15000, 40000 };
@@ -516,39 +489,6 @@ public static class LevelScene
 		Kit.Button("nec_remove_ads", n, () => packs.remove_ads()).gameObject.AddComponent<can_enable>().is_remove_button = true;
 		Kit.Button("nec_ok", n, () => packs.ok_pressed());
 		return nec;
-	}
-
-	// store1: the OnGUI store on the InGameGUI object (drawn only while is_store_selected).
-	static void OnGuiStore(store1 store)
-	{
-		store.skin = new GUISkin();
-		store.skin.customStyles = new GUIStyle[12];
-		for (int i = 0; i < 12; i++) store.skin.customStyles[i] = new GUIStyle { name = "style_" + i };
-		store.store_bg = Kit.Texture("store_bg");
-		store.store_bgR = new Rect(0, 0, 1280, 800);
-		store.total_coins_labelR = new Rect(1000, 20, 200, 60);
-		store.play_btn = new GUIStyle { name = "store_play" };
-		store.play_btnR = new Rect(1080, 680, 180, 100);
-		store.back_btn = new GUIStyle { name = "store_back" };
-		store.back_btnR = new Rect(20, 20, 120, 80);
-		store.medi_pack_screen_btn = new GUIStyle[3];
-		store.medi_pack_screen_btnR = new Rect[3];
-		store.air_strike_screen_btn = new GUIStyle[3];
-		store.air_strike_screen_btnR = new Rect[3];
-		for (int i = 0; i < 3; i++)
-		{
-			store.medi_pack_screen_btn[i] = new GUIStyle { name = "medic_pack_" + i };
-			store.medi_pack_screen_btnR[i] = new Rect(200 + 300 * i, 200, 250, 180);
-			store.air_strike_screen_btn[i] = new GUIStyle { name = "air_strike_pack_" + i };
-			store.air_strike_screen_btnR[i] = new Rect(200 + 300 * i, 450, 250, 180);
-		}
-		store.armour_btn = new GUIStyle { name = "armour" };
-		store.armour_btnR = new Rect(1050, 450, 200, 180);
-		store.not_coin_main_bg = Kit.Texture("not_coin_main_bg");
-		store.not_coin_bg = Kit.Texture("not_coin_bg");
-		store.not_coin_bgR = new Rect(340, 200, 600, 400);
-		store.ok_btn = new GUIStyle { name = "not_coin_ok" };
-		store.ok_btnR = new Rect(560, 480, 160, 80);
 	}
 
 	static void Voices(interactive_sound_player v)
@@ -712,7 +652,6 @@ public static class LevelScene
 		animator.stateTags["firing_stand"] = "firing_stand_tag";
 		animator.stateTags["crouch_behind"] = "firing_stand_tag";
 		animator.stateTags["idle_pillar"] = "idle_for_pillar";
-		animator.stateTags["hit_reaction"] = "hit_tag";
 		animator.stateTags["hit_state"] = "hit_tag";
 		animator.stateTags["hit_state_2"] = "hit_tag";
 		model.AddComponent<SoldierAnimatorController>();
@@ -856,27 +795,6 @@ public static class LevelScene
 		return go;
 	}
 
-	static GameObject Drone(GameObject bullet, GameObject explosion)
-	{
-		GameObject go = Kit.Obj("drone", null, "Enemy");
-		Box(go, Vector3.zero, new Vector3(1.5f, 0.5f, 1.5f), false);
-		drone_controller controller = go.AddComponent<drone_controller>();
-		controller.weapon = Weapon(go.transform, bullet, null, 80f, 0.5f);
-		controller.air_strike_explosion = explosion;
-		go.AddComponent<drone_moving>().enabled = false;
-		return go;
-	}
-
-	// The player's body thrown from the tower when the bird takes him.
-	static GameObject PlayerRagdoll()
-	{
-		GameObject go = Kit.Obj("player_ragdoll");
-		go.AddComponent<Rigidbody>();
-		Box(go, new Vector3(0, 0.9f, 0), new Vector3(0.6f, 1.8f, 0.4f), true);
-		go.AddComponent<force_to_rigidbody>();
-		return go;
-	}
-
 	// An environment: the shore, the player's spot, the three enemy spots, cover, sandbags and
 	// barrels; the second one adds a burning tank wreck.
 	static GameObject Environment(string name, bool warzone, GameObject explosion, GameObject small_explosion)
@@ -1008,14 +926,6 @@ public static class LevelScene
 		box.size = size;
 		box.isTrigger = trigger;
 		return box;
-	}
-
-	static GameObject Panel(string name, Transform parent, bool active = false, string tag = null)
-	{
-		GameObject panel = Kit.Image(name, parent).gameObject;
-		if (tag != null) panel.tag = tag;
-		panel.SetActive(active);
-		return panel;
 	}
 
 	static GameObject Inactive(GameObject go)

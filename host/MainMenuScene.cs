@@ -21,19 +21,19 @@ public static class MainMenuScene
 		Fade(background.AddComponent<curve_fadeout>());
 
 		// ---- panels (inactive ones are opened by the menu) ----
-		GameObject main_panel = Panel("main_menu_panel", canvas, true);
-		GameObject languages = Panel("languages_panel", canvas);
-		GameObject settings = Panel("setting_menu_panel", canvas);
-		GameObject missions = Panel("mission_selection_panel", canvas);
-		GameObject levels = Panel("level_selection_panel", canvas);
-		GameObject weapons = Panel("weapon_selection_panel", canvas);
-		GameObject upgrade = Panel("weapon_upgrade_panel", canvas);
-		GameObject store = Panel("store_panel", canvas, false, "store");
-		GameObject nec = Panel("nec_panel", canvas, false, "nec");
-		GameObject rate = Panel("rate_us_panel", canvas);
-		GameObject want_to_rate = Panel("want_to_rate_panel", canvas);
-		GameObject loading = Panel("loading_panel", canvas);
-		GameObject tutorials = Panel("tutorials", canvas, false, "tut_manager_for_main_menu");
+		GameObject main_panel = Kit.Panel("main_menu_panel", canvas, true);
+		GameObject languages = Kit.Panel("languages_panel", canvas);
+		GameObject settings = Kit.Panel("setting_menu_panel", canvas);
+		GameObject missions = Kit.Panel("mission_selection_panel", canvas);
+		GameObject levels = Kit.Panel("level_selection_panel", canvas);
+		GameObject weapons = Kit.Panel("weapon_selection_panel", canvas);
+		GameObject upgrade = Kit.Panel("weapon_upgrade_panel", canvas);
+		GameObject store = Kit.Panel("store_panel", canvas, false, "store");
+		GameObject nec = Kit.Panel("nec_panel", canvas, false, "nec");
+		GameObject rate = Kit.Panel("rate_us_panel", canvas);
+		GameObject want_to_rate = Kit.Panel("want_to_rate_panel", canvas);
+		GameObject loading = Kit.Panel("loading_panel", canvas);
+		GameObject tutorials = Kit.Panel("tutorials", canvas, false, "tut_manager_for_main_menu");
 
 		menu.main_menu_panel = main_panel;
 		menu.languages_panel = languages;
@@ -265,17 +265,9 @@ public static class MainMenuScene
 		tut.weapon_next_Btn = Hint("tut_play_weapon_hint", t, "Tap PLAY to start");
 	}
 
-	static GameObject Panel(string name, Transform parent, bool active = false, string tag = null)
-	{
-		GameObject panel = Kit.Image(name, parent).gameObject;
-		if (tag != null) panel.tag = tag;
-		panel.SetActive(active);
-		return panel;
-	}
-
 	static GameObject Hint(string name, Transform parent, string text)
 	{
-		GameObject hint = Panel(name, parent);
+		GameObject hint = Kit.Panel(name, parent);
 		Kit.Text("hint_text", hint.transform, text);
 		return hint;
 	}

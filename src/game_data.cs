@@ -9,6 +9,7 @@ public class game_data : MonoBehaviour {
     // Upgrade levels of the selected weapon, copied from PlayerPrefs by weapon_selection.
     public int ist_clip_size;
     public int ist_damage;
+    // Shown by test; nothing writes it, so it stays 0.
     public float zoom;
 
     static game_data instance;

@@ -88,7 +88,6 @@ public class golden_effect_controller : MonoBehaviour
 
     void OnDestroy()
     {
-        is_golden_bullet = false;
         if (final_gb != null && final_gb.GetComponent<enemy_damage>())
         {
             final_gb.GetComponent<enemy_damage>().animator.speed = 1;

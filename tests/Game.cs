@@ -4,15 +4,25 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Threading;
 using UnityEngine;
 
 public class Game : IDisposable
 {
 	public readonly List<string> log = new List<string>();
 
+	// Every host the game asks (the country lookup, the more-games page) is answered from this
+	// machine's loopback, through GAME_HOSTS, as a phone online would be.
+	static readonly int web_port = StartWebAnswers();
+	readonly string hosts = Environment.GetEnvironmentVariable("GAME_HOSTS");
+
 	public Game(Action<Game> beforeStart = null)
 	{
+		Environment.SetEnvironmentVariable("GAME_HOSTS", "geoip-db.com=127.0.0.1:" + web_port + ",www.moregames.example=127.0.0.1:" + web_port);
 		ResetStatics(typeof(Language_Changer_Manager).Assembly);
 		Engine.Reset();
 		Engine.Log += log.Add;
@@ -20,7 +30,32 @@ public class Game : IDisposable
 		Host.Start();
 	}
 
-	public void Dispose() { Engine.Log -= log.Add; }
+	public void Dispose()
+	{
+		Engine.Log -= log.Add;
+		Environment.SetEnvironmentVariable("GAME_HOSTS", hosts);
+	}
+
+	static int StartWebAnswers()
+	{
+		var listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		new Thread(() =>
+		{
+			while (true)
+			{
+				using TcpClient client = listener.AcceptTcpClient();
+				var reader = new StreamReader(client.GetStream());
+				string path = reader.ReadLine().Split(' ')[1];
+				while (reader.ReadLine() != "") { }
+				string body = path == "/json/" ? "{\"country_code\":\"DE\",\"country_name\":\"Germany\",\"city\":null}"
+					: "https://play.google.com/store/apps/developer?id=Example+Studio";
+				byte[] answer = Encoding.UTF8.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + Encoding.UTF8.GetByteCount(body) + "\r\nConnection: close\r\n\r\n" + body);
+				client.GetStream().Write(answer, 0, answer.Length);
+			}
+		}) { IsBackground = true }.Start();
+		return ((IPEndPoint)listener.LocalEndpoint).Port;
+	}
 
 	// Runs typed commands as the host reads them; returns what they printed.
 	public string Run(params string[] commands)

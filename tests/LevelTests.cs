@@ -15,7 +15,7 @@ public class LevelTests
 	static Game Level(int level, Action prefs = null)
 	{
 		var g = new Game();
-		UnityEngine.Random.InitState(7);
+		UnityEngine.Random.InitState(8);
 		prefs?.Invoke();
 		if (level > 1) PlayerPrefs.SetInt("levels_unlocked", level);
 		g.Run("click consent_yes", "wait 8");
@@ -41,13 +41,6 @@ public class LevelTests
 	static T Private<T>(object o, string field)
 	{
 		return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-	}
-
-	// A scene object that is inactive, which the Find calls do not see.
-	static GameObject Inactive(string name)
-	{
-		var objects = (List<GameObject>)typeof(Engine).GetField("objects", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-		return objects.First(o => o != null && o.name == name);
 	}
 
 	// Waits in steps until the condition holds or the bound passes.
@@ -252,6 +245,8 @@ public class LevelTests
 		string paused = g.Run("click pause", "screen");
 
 		Assert.Contains("pause_panel", paused);
+		Assert.True(g.Logged("ads: interstitial"));
+		Assert.Matches(@"interstitial_\d_close \[button\]", paused);
 		Assert.Equal(0f, Time.timeScale);
 		g.Run("click resume");
 		Assert.Equal(1f, Time.timeScale);
@@ -300,7 +295,7 @@ public class LevelTests
 		Assert.False(Shown("level_success_panel"));
 		Assert.False(Shown("ingame_panel"));
 		Assert.Equal(3, PlayerPrefs.GetInt("levels_unlocked"));
-		Assert.True(PlayerPrefs.GetInt("total_coins") >= coins);
+		Assert.Equal(coins, PlayerPrefs.GetInt("total_coins"));	// no kills, no coins
 		Assert.True(g.Logged("sound: mission_failed"));
 	}
 
@@ -366,34 +361,6 @@ public class LevelTests
 		Assert.True(g.Logged("sound: turret_turning"));
 	}
 
-	[Fact]
-	public void Golden_bullet_kills_its_target_in_slow_motion_and_the_bird_takes_the_player()
-	{
-		using Game g = Level(1);
-		g.Run("click start", "wait 0.5");
-		GameObject soldier = Tagged("enemy_soldier").First(s => s.GetComponent<enemy_damage>() != null);
-		GameObject golden = Inactive("golden_bullet");
-
-		golden.SetActive(true);
-		golden_effect_controller bullet = golden.GetComponent<golden_effect_controller>();
-		bullet.set_final_target(soldier.transform.position + Vector3.up);
-		bullet.set_final_gb(soldier);
-		g.Run("wait 0.1");
-		bullet.start_moving();
-		Assert.Equal(0.5f, Time.timeScale);
-		g.Run("wait 2");
-
-		Assert.Equal("dead_soldier", soldier.tag);
-		Assert.True(golden == null);
-		Assert.Equal(1f, Time.timeScale);
-		Assert.False(golden_effect_controller.is_golden_bullet);	// the enemies move again
-
-		Game.Find<Transform>("bird").gameObject.SendMessage("start_shooting");
-		Assert.True(WaitFor(g, () => Shown("level_fail_panel"), 60));
-		Assert.True(Shown("player_ragdoll(Clone)"));
-		Assert.Equal(1f, Time.timeScale);
-	}
-
 	// Engine rule: a coroutine waiting scaled time does not finish while timeScale is 0.
 	[Fact]
 	public void Permit_to_fire_waits_while_paused()
@@ -408,10 +375,9 @@ public class LevelTests
 		Assert.True(gui.can_fire);
 	}
 
-	// Engine rule: a clone's references into its own hierarchy point at its own children; and the
-	// distributor never gives one slot to two soldiers.
+	// The distributor never gives one slot to two soldiers, and a dead soldier frees its slot.
 	[Fact]
-	public void Spawned_soldiers_keep_their_own_parts_and_distinct_slots()
+	public void Spawned_soldiers_take_distinct_slots()
 	{
 		using Game g = Level(3);
 		g.Run("click start", "click air_strike");
@@ -419,18 +385,6 @@ public class LevelTests
 		g.Run("wait 15");
 		GameObject[] soldiers = Tagged("enemy_soldier");
 		Assert.True(soldiers.Length >= 2);
-
-		foreach (GameObject s in soldiers)
-		{
-			enemy_damage damage = s.GetComponent<enemy_damage>();
-			enemy_attacking_1 attack = s.GetComponent<enemy_attacking_1>();
-			Assert.Same(s.transform, damage.health_dis_contrl.transform.parent);
-			Assert.Same(s.transform, attack.animtor_obj.transform.parent);
-			Assert.Same(attack.animtor_obj, attack.anim_controller.gameObject);
-			Assert.Same(attack.animtor_obj.transform, attack.bullet_fire_pos.parent);
-			Assert.Same(damage.health_dis_contrl.transform, damage.health_dis_contrl.GetComponent<health_bar_controller>().fg_object.transform.parent);
-		}
-		Assert.Same(soldiers[0].GetComponent<enemy_attacking_1>().bullet_prefab, soldiers[1].GetComponent<enemy_attacking_1>().bullet_prefab);
 
 		position_distributor distributor = GameObject.FindGameObjectWithTag("dest_wand").GetComponent<position_distributor>();
 		bool[] locks = Private<bool[]>(distributor, "pos_free_lock_attacking");

@@ -1,46 +1,13 @@
 // The menu jobs of the preloading and main_menu scenes, played by typed commands through the host.
 using System;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-public class MenuTests : IDisposable
+public class MenuTests
 {
-	// The country lookup of GeoData, answered from this machine (GAME_HOSTS) as a phone online would.
-	static readonly int geo_port = StartGeoAnswer();
-	readonly string hosts = Environment.GetEnvironmentVariable("GAME_HOSTS");
-
-	public MenuTests() { Environment.SetEnvironmentVariable("GAME_HOSTS", "geoip-db.com=127.0.0.1:" + geo_port); }
-	public void Dispose() { Environment.SetEnvironmentVariable("GAME_HOSTS", hosts); }
-
-	static int StartGeoAnswer()
-	{
-		var probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		var listener = new HttpListener();
-		listener.Prefixes.Add("http://*:" + port + "/");
-		listener.Start();
-		new Thread(() =>
-		{
-			while (true)
-			{
-				HttpListenerContext c = listener.GetContext();
-				byte[] body = Encoding.UTF8.GetBytes("{\"country_code\":\"DE\",\"country_name\":\"Germany\",\"city\":null}");
-				c.Response.OutputStream.Write(body, 0, body.Length);
-				c.Response.Close();
-			}
-		}) { IsBackground = true }.Start();
-		return port;
-	}
-
 	// Launch, consent, and load the menu; pick English on the first-launch language panel unless the
 	// test picks.
 	static Game MainMenu(bool pick_english = true)
@@ -246,18 +213,5 @@ public class MenuTests : IDisposable
 		Assert.False(Shown("remove_ads"));
 		GameObject.FindGameObjectWithTag("ads_obj").SendMessage("start_ad");
 		Assert.False(g.Logged("ads: interstitial"));
-	}
-
-	[Fact]
-	public void Pause_in_a_level_shows_the_house_interstitial()
-	{
-		using Game g = MainMenu();
-		g.Run("click play", "click level_1", "wait 3", "click start", "wait 2");
-
-		string paused = g.Run("click pause", "screen");
-
-		Assert.True(g.Logged("ads: interstitial"));
-		Assert.Contains("pause_panel", paused);
-		Assert.Matches(@"interstitial_\d_close \[button\]", paused);
 	}
 }

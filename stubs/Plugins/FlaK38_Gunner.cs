@@ -5,15 +5,9 @@ using UnityEngine;
 public class FlaK38_Gunner : MonoBehaviour
 {
     public Transform gun;
-    public float speed = 30f; // degrees per second
+    const float speed = 30f; // degrees per second
 
     int direction = 0;
-
-    void Awake()
-    {
-        if (gun == null)
-            gun = transform;
-    }
 
     void Update()
     {

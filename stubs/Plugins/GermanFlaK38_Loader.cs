@@ -7,7 +7,7 @@ using UnityEngine;
 public class GermanFlaK38_Loader : MonoBehaviour
 {
     public Crew_Turret_Controller turret_controller;
-    public float reload_time = 3f;
+    const float reload_time = 3f;
 
     public void ReloadGun()
     {

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class Share : MonoBehaviour
 {
-    public string share_text = "Try this game:";
+    const string share_text = "Try this game:";
 
     public void share_game()
     {

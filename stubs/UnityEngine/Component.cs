@@ -14,15 +14,11 @@ namespace UnityEngine
 		public override string name { get { return go.name; } set { go.name = value; } }
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
 		public bool CompareTag(string tag) { return go.CompareTag(tag); }
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
 
 		// Per-frame work of engine components (agents, for example); scripts use Update.
 		internal virtual void EngineUpdate() { }
@@ -118,9 +114,7 @@ namespace UnityEngine
 			{
 				case WaitForSeconds _: return Time.time >= resumeAt;
 				case WaitForSecondsRealtime _: return Time.realtimeSinceStartup >= resumeAt;
-				case Coroutine c: return c.done;
 				case AsyncOperation op: return op.isDone;
-				case CustomYieldInstruction y: return !y.keepWaiting;
 				default: return true;
 			}
 		}

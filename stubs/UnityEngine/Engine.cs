@@ -192,7 +192,6 @@ namespace UnityEngine
 		public static void Frame(float dt)
 		{
 			Time.frameCount++;
-			Time.unscaledDeltaTime = dt;
 			Time.realtimeSinceStartup += dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
@@ -232,7 +231,6 @@ namespace UnityEngine
 				if (!c.done && c.steppedFrame != Time.frameCount && c.Ready()) c.Step();
 
 			foreach (Behaviour b in Running()) CallMessage(b, "LateUpdate");
-			GUI.BeginFrame();
 			foreach (Behaviour b in Running()) CallMessage(b, "OnGUI");
 			Input.EndFrame();
 
@@ -258,15 +256,12 @@ namespace UnityEngine
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); pendingStarts.Clear(); scenes.Clear();
 			activeScene = pendingScene = -1;
 			deferActivation = 0; fixedAccumulator = 0;
-			Time.Reset(); PlayerPrefs.DeleteAll(); Input.Reset(); SceneManager.Reset(); GUI.Reset(); Physics.Reset();
+			Time.Reset(); PlayerPrefs.DeleteAll(); Input.Reset(); SceneManager.Reset(); Physics.Reset();
 		}
 
 		// ---- input fed by the host ----
 		public static void PressKey(KeyCode key) { Input.pressed.Add(key); }
 		public static void SetTouches(params Touch[] touches) { Input.touches = touches; }
-		// A tap for OnGUI buttons in the next frame, in screen pixels with y from the TOP of the screen
-		// (GUI space before GUI.matrix); touches (SetTouches) keep Unity's y from the bottom.
-		public static void Tap(Vector2 screenPosition) { GUI.tap = screenPosition; }
 		public static void Hold(UI.Button button, bool down) { button.held = down; }
 	}
 }

@@ -18,7 +18,6 @@ namespace UnityEngine
 		public bool activeSelf { get; internal set; } = true;
 		public Transform transform { get; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
 		internal GameObject(string name, bool register)
 		{

@@ -134,14 +134,13 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 	}
 
 	public class Renderer : Component { public bool enabled = true; }
 	public class MeshRenderer : Renderer { }
-	public class SpriteRenderer : Renderer { public Sprite sprite; }
+	public class SpriteRenderer : Renderer { }
 
 	public class Light : Behaviour { public Color color = Color.white; }
 

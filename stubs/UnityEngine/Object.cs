@@ -24,19 +24,10 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 		public override bool Equals(object other) { return other is Object o ? this == o : other == null && IsNull(this); }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			return (T)Copy(original, null, null);
-		}
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			return (T)Copy(original, position, rotation);
-		}
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Copy(original, position, rotation);
 		}
 
 		static Object Copy(Object original, Vector3? position, Quaternion? rotation)
@@ -66,7 +57,6 @@ namespace UnityEngine
 			if (go != null) go.transform.root.gameObject.keptAcrossScenes = true;
 		}
 
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type)
 		{
 			return Engine.ActiveObjectsOfType(type).FirstOrDefault();

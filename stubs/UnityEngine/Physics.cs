@@ -167,7 +167,6 @@ namespace UnityEngine
 		{
 			get { Rigidbody body = collider.attachedRigidbody; return body ? body.gameObject : collider.gameObject; }
 		}
-		public Transform transform { get { return gameObject.transform; } }
 	}
 
 	public struct RaycastHit

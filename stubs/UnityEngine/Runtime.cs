@@ -9,17 +9,16 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
 		public static float time { get; internal set; }
 		public static float realtimeSinceStartup { get; internal set; }
 		public static float fixedDeltaTime { get; } = 0.02f;
 		public static int frameCount { get; internal set; }
 		public static float timeScale = 1f;
-		internal static void Reset() { deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0; frameCount = 0; timeScale = 1f; }
+		internal static void Reset() { deltaTime = time = realtimeSinceStartup = 0; frameCount = 0; timeScale = 1f; }
 	}
 
-	public enum KeyCode { None, F }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { F }
+	public enum TouchPhase { Began, Moved, Ended }
 
 	public struct Touch
 	{
@@ -41,8 +40,8 @@ namespace UnityEngine
 		internal static void Reset() { pressed.Clear(); down.Clear(); touches = new Touch[0]; }
 	}
 
-	public enum ScreenOrientation { Portrait, LandscapeLeft, LandscapeRight, AutoRotation }
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+	public enum ScreenOrientation { Portrait, LandscapeLeft }
+	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public static class Screen
 	{
@@ -70,7 +69,6 @@ namespace UnityEngine
 		public static void Log(object message) { Engine.Write(message == null ? "Null" : message.ToString()); }
 		public static void LogError(object message) { Engine.Write("error: " + message); }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
 	}
 
 	// Kept in memory for the run, as the device's preferences would be.

@@ -20,21 +20,14 @@ namespace UnityEngine
 
 	public class Sprite : Object { }
 
-	public class Texture : Object
-	{
-		public int width, height;
-	}
+	public class Texture : Object { }
 
-	public class Texture2D : Texture
-	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-	}
+	public class Texture2D : Texture { }
 
 	public class Material : Object
 	{
 		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 		public void SetFloat(string name, float value) { floats[name] = value; }
-		public float GetFloat(string name) { return floats.TryGetValue(name, out float v) ? v : 0f; }
 	}
 
 	// A legacy screen-space picture: its pixel rect is pixelInset moved by the transform's position in
@@ -52,10 +45,7 @@ namespace UnityEngine
 	}
 
 	[System.Serializable]
-	public class GUIStyle
-	{
-		public string name = "";
-	}
+	public class GUIStyle { }
 
 	public class GUISkin : Object
 	{
@@ -98,7 +88,7 @@ namespace UnityEngine.UI
 
 	public class Image : Graphic
 	{
-		public enum Type { Simple, Sliced, Tiled, Filled }
+		public enum Type { Simple, Filled }
 		public Sprite sprite;
 		public Type type;
 		public float fillAmount = 1f;

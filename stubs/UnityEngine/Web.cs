@@ -85,7 +85,6 @@ namespace UnityEngine.Networking
 		readonly string url;
 		public bool isNetworkError { get; private set; }
 		public bool isHttpError { get; private set; }
-		public string error { get; private set; }
 		public DownloadHandler downloadHandler { get; } = new DownloadHandler();
 
 		UnityWebRequest(string url) { this.url = url; }
@@ -100,7 +99,6 @@ namespace UnityEngine.Networking
 				downloadHandler.text = t.Result.text;
 				isNetworkError = t.Result.failure != null;
 				isHttpError = t.Result.status >= 400;
-				error = isNetworkError ? t.Result.failure : isHttpError ? "HTTP/1.1 " + t.Result.status + " " + t.Result.reason : null;
 				op.progress = 1f;
 				op.isDone = true;
 			}).Wait();
