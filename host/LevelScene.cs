@@ -111,8 +111,8 @@ public static class LevelScene
 
 		// ---- the game's own objects ----
 		GameObject gui_obj = Kit.Obj("InGameGUI", null, "ingamegui");
-		InGameGUI gui = gui_obj.AddComponent<InGameGUI>();
 		GameManager manager = gui_obj.AddComponent<GameManager>();
+		InGameGUI gui = gui_obj.AddComponent<InGameGUI>();
 		gui_obj.AddComponent<store1>();
 		gui_obj.AddComponent<Share>();
 
@@ -383,8 +383,9 @@ public static class LevelScene
 
 		GameObject rate = Kit.Panel("rate_us_panel", canvas);
 		gui.rate_us_panel = rate;
-		Kit.Button("rate_us", rate.transform, () => gui.rate_us_pressed());
-		Kit.Button("rate_us_later", rate.transform, () => rate.SetActive(false));
+		rate_us_panel rate_script = rate.AddComponent<rate_us_panel>();
+		Kit.Button("rate_us", rate.transform, () => rate_script.rate_us_ingame_pressed());
+		Kit.Button("rate_us_later", rate.transform, () => rate_script.close_ingame_pressed());
 
 		GameObject rate_check = Kit.Panel("rate_check_panel", canvas);
 		gui.rate_us_check = rate_check;

@@ -156,6 +156,8 @@ public class store_selection : MonoBehaviour {
 		}
 		else
 			this.gameObject.SetActive(false);
+		if(prev_panel != null)
+			prev_panel.SetActive(true);
 
 		if(Camera.main)
 			Camera.main.SendMessage("Click");		

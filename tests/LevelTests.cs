@@ -275,12 +275,18 @@ public class LevelTests
 		Assert.Equal(2, PlayerPrefs.GetInt("levels_unlocked"));
 		Assert.True(Shown("rate_check_panel"));
 		Assert.True(g.Logged("sound: mission_accomplished"));
+		g.Run("click rate_check_yes", "click rate_us");
+		Assert.True(g.Logged("open URL: https://play.google.com/store/apps/details?id=com.example.game"));
+		Assert.Equal(1, PlayerPrefs.GetInt("rate_us_pressed"));
+		Assert.False(Shown("rate_us_panel"));
 		g.Run("click double_coins");
 		Assert.Equal(coins + 2 * won, PlayerPrefs.GetInt("total_coins"));
 		Assert.Equal((2 * won).ToString(), Game.Find<Text>("doubled_coins").text);
 		g.Run("click next_level", "wait 2");
 		Assert.Equal("main_menu", SceneManager.GetActiveScene().name);
 		Assert.Equal(2, GameManager.level_no);
+		g.Run("click level_2", "wait 3");
+		Assert.Equal("0", Game.Find<Text>("enemies_killed").text);	// not the last level's kills
 	}
 
 	[Fact]
@@ -297,6 +303,8 @@ public class LevelTests
 		Assert.Equal(3, PlayerPrefs.GetInt("levels_unlocked"));
 		Assert.Equal(coins, PlayerPrefs.GetInt("total_coins"));	// no kills, no coins
 		Assert.True(g.Logged("sound: mission_failed"));
+		g.Run("click fail_buy", "click store_back");
+		Assert.True(Shown("fail_restart"));	// the store returns to the fail panel
 	}
 
 	[Fact]
