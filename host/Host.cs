@@ -78,6 +78,12 @@ public static class Host
 				Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true));
 				Frame();
 				return;
+			case "slide":
+				Slider slider = Find<Slider>(w[1]);
+				if (slider == null) { output.WriteLine("no active slider " + w[1]); return; }
+				slider.value = Number(w[2]);
+				Frame();
+				return;
 			case "wait":
 				Wait(Number(w[1]));
 				return;
@@ -91,7 +97,7 @@ public static class Host
 				quit = true;
 				return;
 			default:
-				output.WriteLine("commands: click NAME | hold NAME SECONDS | drag DX DY | key F | wait SECONDS | screen | prefs | quit");
+				output.WriteLine("commands: click NAME | hold NAME SECONDS | drag DX DY | key F | slide NAME VALUE | wait SECONDS | screen | prefs | quit");
 				return;
 		}
 	}

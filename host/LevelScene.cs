@@ -152,9 +152,9 @@ public static class LevelScene
 		machine.machie_Moving_sound = Kit.Clip("turret_turning", 1f);
 
 		GameObject music = Kit.Obj("ingame_music", null, "ingame_music");
-		AudioSource music_source = music.AddComponent<AudioSource>();
-		music_source.clip = Kit.Clip("ingame_music", 60f);
-		music_source.loop = true;
+		music.AddComponent<AudioSource>();
+		// Index 2 is the track the alarm asks for.
+		music.AddComponent<ingame_music>().clips = Kit.Clips("ingame_music", 3, 60f);
 		crew.ingame_music = music;
 
 		// ---- points enemies spawn at and move between ----

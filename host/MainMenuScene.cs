@@ -91,7 +91,9 @@ public static class MainMenuScene
 		Button sound = SoundButton("sound", s, false);
 		sound.onClick.AddPersistentListener(() => menu.sound_clicked(sound.gameObject));
 		Slider slider = Kit.Add<Slider>("sensitivity", s);
-		slider.gameObject.AddComponent<sensitivity_value>().sen_slider = slider;
+		sensitivity_value sensitivity = slider.gameObject.AddComponent<sensitivity_value>();
+		sensitivity.sen_slider = slider;
+		slider.onValueChanged.AddPersistentListener(() => sensitivity.on_slider_change());
 		can_enable language_button = Kit.Button("language", s, () => menu.language_change()).gameObject.AddComponent<can_enable>();
 		language_button.is_language_changer_button = true;
 		language_button.can_show_without_date = true;

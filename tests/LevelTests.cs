@@ -134,6 +134,26 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void Music_plays_and_turns_to_the_alarm_track_at_the_first_hit_unless_muted()
+	{
+		using (Game g = Level(1))
+		{
+			g.Run("click start", "wait 0.5");
+			Assert.True(g.Logged("sound: ingame_music_0"));
+			OnRay(Tagged("enemy_soldier").First(s => s.GetComponent<enemy_controller>() != null), 25);
+			g.Run("wait 0.1", "key F", "wait 0.1");
+			Assert.True(g.Logged("sound: ingame_music_2"));
+		}
+		using (var g = new Game())
+		{
+			g.Run("click consent_yes", "wait 8", "click lang_0", "click settings", "click music", "click settings_back", "click play", "click level_1", "wait 3", "click start", "wait 0.5");
+			GameObject.FindGameObjectWithTag("ingame_music").SendMessage("change_music", 2);
+			Assert.False(g.Logged("sound: ingame_music"));
+			Assert.True(g.Logged("sound: kill_them_all"));	// other sounds still play
+		}
+	}
+
+	[Fact]
 	public void Armour_soaks_damage_and_the_health_bars_follow_player_base_and_soldier_damage()
 	{
 		using Game g = Level(1, () => { PlayerPrefs.SetInt("armour_selected", 0); PlayerPrefs.SetInt("shield_0", 2); });

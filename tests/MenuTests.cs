@@ -69,10 +69,11 @@ public class MenuTests
 		int sounds = g.log.Count(l => l.StartsWith("sound:"));
 		g.Run("click settings_back");
 		Assert.Equal(sounds, g.log.Count(l => l.StartsWith("sound:")));
-		// The slider's change event (no typed command moves a slider yet) calls on_slider_change.
-		slider.value = 0.8f;
-		slider.GetComponent<sensitivity_value>().on_slider_change();
+		g.Run("click settings", "slide sensitivity 0.8");
 		Assert.Equal(1.6f, PlayerPrefs.GetFloat("sen_value"), 3);
+		Assert.Equal(1.6f, MouseLook.sensitivity, 3);	// the aim follows
+		g.Run("slide sensitivity 0.01");
+		Assert.Equal(0.1f, PlayerPrefs.GetFloat("sen_value"), 3);	// clamped
 	}
 
 	[Fact]

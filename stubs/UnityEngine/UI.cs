@@ -109,7 +109,18 @@ namespace UnityEngine.UI
 	public class Slider : MonoBehaviour
 	{
 		float current;
-		// Between the default bounds 0 and 1.
-		public float value { get { return current; } set { current = Mathf.Clamp01(value); } }
+		public UnityEvent onValueChanged = new UnityEvent();
+		// Between the default bounds 0 and 1; a change raises onValueChanged.
+		public float value
+		{
+			get { return current; }
+			set
+			{
+				float next = Mathf.Clamp01(value);
+				if (next == current) return;
+				current = next;
+				onValueChanged.Invoke();
+			}
+		}
 	}
 }
