@@ -107,10 +107,24 @@ public static class Host
 		return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.name == name);
 	}
 
-	// One finger moved by (dx, dy) pixels over five frames, from the middle of the screen.
+	// One finger moved by (dx, dy) pixels over five frames, from the middle of the screen. While the
+	// level list is open, its scroll view takes the drag: the list moves by dx.
 	static void Drag(float dx, float dy)
 	{
 		const int steps = 5;
+		levelSelection_Scroll list = UnityEngine.Object.FindObjectsOfType<levelSelection_Scroll>().FirstOrDefault();
+		if (list != null)
+		{
+			list.StartDrag();
+			for (int i = 0; i < steps; i++)
+			{
+				list.panel.anchoredPosition = new Vector2(list.panel.anchoredPosition.x + dx / steps, list.panel.anchoredPosition.y);
+				Frame();
+			}
+			list.EndDrag();
+			Frame();
+			return;
+		}
 		var pos = new Vector2(Screen.width / 2f, Screen.height / 2f);
 		var delta = new Vector2(dx / steps, dy / steps);
 		Engine.SetTouches(new Touch { fingerId = 0, position = pos, phase = TouchPhase.Began });
@@ -142,6 +156,7 @@ public static class Host
 		if (t.GetComponent<Image>() is Image image && image.enabled && image.type == Image.Type.Filled) what += " fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
 		if (t.GetComponent<Image>() is Image tinted && tinted.enabled && (tinted.color.r < 1 || tinted.color.g < 1 || tinted.color.b < 1))
 			what += string.Format(CultureInfo.InvariantCulture, " color ({0:0.##}, {1:0.##}, {2:0.##})", tinted.color.r, tinted.color.g, tinted.color.b);
+		if (t.GetComponent<levelSelection_Scroll>() is levelSelection_Scroll list) what += " x " + list.panel.anchoredPosition.x.ToString("0", CultureInfo.InvariantCulture);
 		if (t.GetComponent<Slider>() is Slider slider) what += " value " + slider.value.ToString("0.00", CultureInfo.InvariantCulture);
 		if (t.GetComponent<Button>() != null) what += " [button]";
 		bool ui = what != "" || t.GetComponent<RectTransform>() != null || t.GetComponent<Image>() != null;

@@ -65,6 +65,7 @@ public static class MainMenuScene
 		Kit.Button("store", m, () => menu.open_store_panel());
 		Kit.Button("buy_coins", m, () => menu.open_nec_panel());
 		Kit.Button("exit", m, () => menu.exit());
+		Kit.Button("exit_ask", m, () => menu.exit_rate());
 		Button rate_us = Kit.Button("rate_us", m, () => menu.rate_us_btn_pressed());
 		Kit.Text("rate_us_label", rate_us.transform, "RATE US");
 		rate_us.gameObject.AddComponent<rate_us_check>();
@@ -121,7 +122,10 @@ public static class MainMenuScene
 		level_locking.locked_levels = new GameObject[Levels + 1];
 		levelSelection_Scroll scroll = levels.AddComponent<levelSelection_Scroll>();
 		GameObject center = Kit.Obj("scroll_center", l);
+		// The colliders take a button's size (160 x 80, buttons 200 apart), as in the scene.
+		Vector2 button_size = new Vector2(160f, 80f);
 		scroll.mid_coll = center.AddComponent<BoxCollider2D>();
+		((BoxCollider2D)scroll.mid_coll).size = button_size;
 		scroll.center = center.AddComponent<RectTransform>();
 		GameObject content = Kit.Obj("level_buttons", l);
 		scroll.panel = content.AddComponent<RectTransform>();
@@ -133,7 +137,7 @@ public static class MainMenuScene
 			Button b = Kit.Button("level_" + i, content.transform, () => menu.level_btn_pressed(level));
 			b.gameObject.AddComponent<RectTransform>().anchoredPosition = new Vector2(200f * (i - 1), 0f);
 			b.gameObject.AddComponent<Animation>().enabled = false;
-			b.gameObject.AddComponent<BoxCollider2D>();
+			b.gameObject.AddComponent<BoxCollider2D>().size = button_size;
 			b.gameObject.AddComponent<Rigidbody2D>();
 			scroll.bttn[i - 1] = b;
 			level_locking.unlocked_levels[i] = b.gameObject;

@@ -1,5 +1,6 @@
 // The `preloading` scene: the consent dialog, the fake loading bar, the date and country checks,
-// and the objects that live across scenes (language tables, game data, the ads object).
+// and the objects that live across scenes (language tables; the ads object with game data, links,
+// country lookup and the more-games link).
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -21,13 +22,14 @@ public static class PreloadingScene
 		Language_Changer_Manager languages = Kit.Add<Language_Changer_Manager>("language_manager");
 		for (int i = 0; i <= 5; i++) languages.languageFiles.Add(Kit.Language(i));
 
-		GameObject data = Kit.Obj("game_data");
-		data.AddComponent<game_data>();
-		data.AddComponent<links>().plate_form = links.game_for.android;
-		data.AddComponent<GeoData>();
-		data.AddComponent<remote_more_games>().account_name_is = remote_more_games.account_is.Best_shooting_games;
-
-		Kit.Add<ads_manager>("ads_obj", null, "ads_obj");
+		// The one object kept across scenes by its infinite_object.
+		GameObject kept = Kit.Obj("ads_obj", null, "ads_obj");
+		kept.AddComponent<infinite_object>();
+		kept.AddComponent<ads_manager>();
+		kept.AddComponent<game_data>();
+		kept.AddComponent<links>().plate_form = links.game_for.android;
+		kept.AddComponent<GeoData>();
+		kept.AddComponent<remote_more_games>().account_name_is = remote_more_games.account_is.Best_shooting_games;
 
 		Transform canvas = Kit.Add<RectTransform>("canvas").transform;
 

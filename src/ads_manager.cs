@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Sits on the object tagged "ads_obj", made in the preloading scene and kept across scenes: shows
-/// interstitials until ads are removed, and sells the remove-ads and coin pack purchases.
+/// Sits on the object tagged "ads_obj", made in the preloading scene and kept across scenes by its
+/// infinite_object: shows interstitials until ads are removed (and tells the ads plug-in when they
+/// are), and sells the remove-ads and coin pack purchases.
 /// </summary>
 public class ads_manager : MonoBehaviour {
 
@@ -10,22 +11,6 @@ public class ads_manager : MonoBehaviour {
     public int[] pack_coins = { 500, 1200, 2500, 6000, 15000, 40000 };
     // The panel that started the last pack purchase.
     public GameObject callback_gameobject;
-
-    static ads_manager instance;
-
-    void Awake ()
-    {
-        // The first copy is kept; a copy that comes with a later scene is removed.
-        if (instance == null)
-        {
-            instance = this;
-            DontDestroyOnLoad(gameObject);
-        }
-        else if (instance != this)
-        {
-            Destroy(gameObject);
-        }
-    }
 
     bool ads_removed ()
     {
@@ -68,6 +53,7 @@ public class ads_manager : MonoBehaviour {
             return;
         }
         PlayerPrefs.SetInt("RemoveAds", 1);
+        Advertisements.Instance.RemoveAds(true);
         foreach (can_enable c in FindObjectsOfType(typeof(can_enable)) as can_enable[])
         {
             c.disable_obj();

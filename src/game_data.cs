@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Keeps the selected weapon and its upgrade levels between the menu and the level; one copy
-/// survives scene loads.
+/// Keeps the selected weapon and its upgrade levels between the menu and the level; it sits on the
+/// preloading scene's infinite_object, which survives scene loads.
 /// </summary>
 public class game_data : MonoBehaviour {
 
@@ -20,16 +20,7 @@ public class game_data : MonoBehaviour {
 
     void Awake ()
     {
-        // The first copy is kept; a copy that comes with a later scene is removed.
-        if (instance == null)
-        {
-            instance = this;
-            DontDestroyOnLoad(gameObject);
-        }
-        else if (instance != this)
-        {
-            Destroy(gameObject);
-        }
+        instance = this;
     }
 
     /// <summary>

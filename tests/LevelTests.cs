@@ -273,9 +273,11 @@ public class LevelTests
 		g.Run("click pause", "click restart", "wait 2");
 		Assert.Equal("1", SceneManager.GetActiveScene().name);
 		Assert.True(Shown("start_panel"));
+		Assert.Single(Tagged("ads_obj"));
 		g.Run("click start", "click pause", "click home", "wait 2");
 		Assert.Equal("main_menu", SceneManager.GetActiveScene().name);
 		Assert.Equal(1f, Time.timeScale);
+		Assert.Single(Tagged("ads_obj"));	// kept across scenes, one of it
 	}
 
 	[Fact]

@@ -87,6 +87,13 @@ public class MenuTests
 		Assert.True(Shown("level_3"));
 		Assert.False(Shown("level_4"));
 		Assert.True(Shown("locked_4"));
+		g.Run("wait 2");
+		float stopped = Game.Find<RectTransform>("level_buttons").anchoredPosition.x;
+		Assert.InRange(stopped, -400f, -200f);	// level_3 (at 400) on the centre
+		g.Run("wait 1");
+		Assert.Equal(stopped, Game.Find<RectTransform>("level_buttons").anchoredPosition.x);
+		g.Run("drag -9000 0", "wait 2");
+		Assert.InRange(Game.Find<RectTransform>("level_buttons").anchoredPosition.x, -5801f, -5799f);	// pulled back to the last
 		g.Run("click level_3", "wait 2");
 		Assert.Equal("1", SceneManager.GetActiveScene().name);
 		Assert.Equal(3, GameManager.level_no);
@@ -174,6 +181,24 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void Exit_question_leads_to_the_rate_panel_or_quits()
+	{
+		using (Game g = MainMenu())
+		{
+			g.Run("click exit_ask");
+			Assert.True(Shown("want_to_rate_panel"));
+			g.Run("click want_to_rate_yes");
+			Assert.True(Shown("rate_us_panel"));
+			Assert.Equal(1, PlayerPrefs.GetInt("yes_no_rate_us"));
+		}
+		using (Game g = MainMenu())
+		{
+			g.Run("click exit_ask", "click want_to_rate_no");
+			Assert.True(g.Logged("application quit"));
+		}
+	}
+
+	[Fact]
 	public void Link_buttons_open_their_pages()
 	{
 		using Game g = MainMenu();
@@ -214,5 +239,10 @@ public class MenuTests
 		Assert.False(Shown("remove_ads"));
 		GameObject.FindGameObjectWithTag("ads_obj").SendMessage("start_ad");
 		Assert.False(g.Logged("ads: interstitial"));
+		Assert.True(g.Logged("ads: hide banner"));	// the banner that showed
+		int removed = g.log.Count;
+		g.Run("click play", "click level_1", "wait 3", "click start", "wait 2", "click pause");
+		Assert.True(Shown("pause_panel"));
+		Assert.DoesNotContain(g.log.Skip(removed), l => l.StartsWith("ads: banner") || l.StartsWith("ads: interstitial"));
 	}
 }

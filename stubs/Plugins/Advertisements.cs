@@ -24,6 +24,10 @@ public class Advertisements
 
     const string consent_key = "UserConsent";
 
+    // After RemoveAds(true) no banner or interstitial shows.
+    static bool ads_removed;
+    static bool banner_shown;
+
     public static Advertisements Instance { get; } = new Advertisements();
 
     public void Initialize()
@@ -42,8 +46,19 @@ public class Advertisements
         Engine.Write("ads: user consent " + accept);
     }
 
+    public void RemoveAds(bool remove)
+    {
+        Engine.Write("ads: remove ads " + remove);
+        if (remove && banner_shown)
+            HideBanner();
+        ads_removed = remove;
+    }
+
     public void ShowBanner(GleyMobileAds.BannerPosition position, GleyMobileAds.BannerType type)
     {
+        if (ads_removed)
+            return;
+        banner_shown = true;
         Engine.Write("ads: banner " + type + " at " + position + " -> house banner");
         if (On_Show_Custom_Banner != null)
             On_Show_Custom_Banner();
@@ -51,6 +66,7 @@ public class Advertisements
 
     public void HideBanner()
     {
+        banner_shown = false;
         Engine.Write("ads: hide banner");
         if (On_Hide_Custom_Banner != null)
             On_Hide_Custom_Banner();
@@ -68,6 +84,8 @@ public class Advertisements
 
     void show_interstitial(string advertiser)
     {
+        if (ads_removed)
+            return;
         Engine.Write("ads: interstitial (" + advertiser + ") -> house interstitial");
         if (On_Show_Custom_Interstitial != null)
             On_Show_Custom_Interstitial();
