@@ -153,9 +153,12 @@ public static class Host
 		if (!t.gameObject.activeInHierarchy) return;
 		string what = "";
 		if (t.GetComponent<Text>() is Text text && text.enabled) what += " \"" + text.text + "\"";
-		if (t.GetComponent<Image>() is Image image && image.enabled && image.type == Image.Type.Filled) what += " fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
-		if (t.GetComponent<Image>() is Image tinted && tinted.enabled && (tinted.color.r < 1 || tinted.color.g < 1 || tinted.color.b < 1))
-			what += string.Format(CultureInfo.InvariantCulture, " color ({0:0.##}, {1:0.##}, {2:0.##})", tinted.color.r, tinted.color.g, tinted.color.b);
+		if (t.GetComponent<Image>() is Image image && image.enabled)
+		{
+			if (image.type == Image.Type.Filled) what += " fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
+			if (image.color.r < 1 || image.color.g < 1 || image.color.b < 1)
+				what += string.Format(CultureInfo.InvariantCulture, " color ({0:0.##}, {1:0.##}, {2:0.##})", image.color.r, image.color.g, image.color.b);
+		}
 		if (t.GetComponent<levelSelection_Scroll>() is levelSelection_Scroll list) what += " x " + list.panel.anchoredPosition.x.ToString("0", CultureInfo.InvariantCulture);
 		if (t.GetComponent<Slider>() is Slider slider) what += " value " + slider.value.ToString("0.00", CultureInfo.InvariantCulture);
 		if (t.GetComponent<Button>() != null) what += " [button]";

@@ -11,8 +11,6 @@ public class position_distributor : MonoBehaviour {
     // One lock flag per slot; true means a soldier holds it. enemy_movement2 sets its own flag.
     public bool[] pos_free_lock_wand;
     bool[] pos_free_lock_attacking;
-    int counter_wand = 0;
-    int counter_attacking = 0;
 
     void Awake () {
         // Made in Awake, as soldiers ask for slots from their own Start.
@@ -52,9 +50,9 @@ public class position_distributor : MonoBehaviour {
     }
 
     public void get_random_position (enemy_movement1 movement_script, int recieve) {
-        counter_wand = take_slot(pos_free_lock_wand, recieve);
-        if (counter_wand != -1) {
-            movement_script.set_next_firing_pos(wand_pos[counter_wand], counter_wand);
+        int slot = take_slot(pos_free_lock_wand, recieve);
+        if (slot != -1) {
+            movement_script.set_next_firing_pos(wand_pos[slot], slot);
         }
     }
 
@@ -69,8 +67,8 @@ public class position_distributor : MonoBehaviour {
         if (!any_free(pos_free_lock_wand)) {
             return;
         }
-        counter_wand = random_free(pos_free_lock_wand);
-        movement_script.next_pos_is(wand_pos[counter_wand], counter_wand);
+        int slot = random_free(pos_free_lock_wand);
+        movement_script.next_pos_is(wand_pos[slot], slot);
     }
 
     public void release_wand_pos (int recieve) {
@@ -80,9 +78,9 @@ public class position_distributor : MonoBehaviour {
     }
 
     public void get_random_attacking_pos_2 (enemy_attacking_1 attacking_script, int recieve) {
-        counter_attacking = take_slot(pos_free_lock_attacking, recieve);
-        if (counter_attacking != -1) {
-            attacking_script.next_pos_is(attacking_pos[counter_attacking], counter_attacking);
+        int slot = take_slot(pos_free_lock_attacking, recieve);
+        if (slot != -1) {
+            attacking_script.next_pos_is(attacking_pos[slot], slot);
         }
     }
 
