@@ -62,8 +62,8 @@ public static class LevelScene
 		spawner.max_number_of_waves = PerLevel(l => 3 + l / 3);
 		spawner.number_of_humvees = PerLevel(l => l < 2 ? 0 : 1 + (l - 2) / 10);
 		spawner.number_of_helis = PerLevel(l => l < 3 ? 0 : 1 + (l - 3) / 10);
-		// The spawner never spawns drones (make_drone has no caller and no spawn points), so no
-		// level may ask for one.
+		// Nothing starts the spawner's drones (invoke_drone has no caller), so no level may ask
+		// for one.
 		spawner.number_of_drone = PerLevel(l => 0);
 
 		// ---- the player: tower, crewed flak gun, camera ----
@@ -172,6 +172,8 @@ public static class LevelScene
 		humvee_end.trasn = Points("humvee_end", humvee_end.transform, new Vector3(-10, 0, 36), new Vector3(10, 0, 38));
 		class_of_trans heli_spawn = Kit.Add<class_of_trans>("heli_spawn_pos", null, "heli_spawn_pos");
 		heli_spawn.trasn = Points("heli_spawn", heli_spawn.transform, new Vector3(-70, 25, 130), new Vector3(70, 25, 130));
+		class_of_trans drone_spawn = Kit.Add<class_of_trans>("drone_spawn_pos", null, "drone_spawn_pos");
+		drone_spawn.trasn = Points("drone_spawn", drone_spawn.transform, new Vector3(-50, 20, 120), new Vector3(50, 20, 120));
 		class_of_trans heli_dest = Kit.Add<class_of_trans>("heli_dest_pos", null, "heli_dest_pos");
 		heli_dest.trasn = Points("heli_dest", heli_dest.transform, new Vector3(-12, 14, 55), new Vector3(12, 14, 55), new Vector3(0, 18, 60));
 

@@ -66,8 +66,8 @@ public class BoatMovement : MonoBehaviour {
 				// if the target is reached..
 				move = false;
 
-				// detach my childs
-				for(int i = 0; i < this.gameObject.transform.childCount; i++) {
+				// detach my childs, last first, so unparenting does not shift the ones still to visit
+				for(int i = this.gameObject.transform.childCount - 1; i >= 0; i--) {
 					// On arrival within 1 unit, soldier children are unparented and their AI and
 					// guns are enabled.
 					GameObject my_child = this.gameObject.transform.GetChild (i).gameObject;

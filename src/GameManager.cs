@@ -102,6 +102,8 @@ public class GameManager : MonoBehaviour {
     }
 
     public void player_dead() {
+        if (game_end_called) return;
+        is_game_end = true;
         is_game_status = false;
         call_game_end();
     }

@@ -60,7 +60,7 @@ public class HUDFPS : MonoBehaviour
             {
                 // display two fractional digits (f2 format)
                 double fps = accum / frames;
-                if (Debug.isDebugBuild)
+                if (Debug.isDebugBuild && GetComponent<Text>())
                 {
 
                     string format = System.String.Format("{0:F2} FPS", fps);

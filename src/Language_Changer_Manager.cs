@@ -24,11 +24,10 @@ public class Language_Changer_Manager : MonoBehaviour {
 
     void Awake ()
     {
-        // Set before the duplicate check, so a second copy briefly becomes Instance even though it
-        // is then destroyed.
-        instance = this;
+        // Only the first copy, the one kept across scenes, becomes Instance.
         if (!objCreated)
         {
+            instance = this;
             DontDestroyOnLoad(gameObject);
             objCreated = true;
         }

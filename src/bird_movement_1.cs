@@ -135,7 +135,8 @@ public class bird_movement_1 : MonoBehaviour
     /// <summary>
     /// Picks a random waypoint other than the current one. Index 0 is the container itself, since
     /// GetComponentsInChildren includes the parent, and it is never picked. With only one entry,
-    /// Random.Range(1,1) returns 1, which is reset to 0.
+    /// Random.Range(1,1) returns 1, which is reset to 0. With no other waypoint to pick, the same
+    /// one is taken again.
     /// </summary>
     public void next_pt()
     {
@@ -147,7 +148,7 @@ public class bird_movement_1 : MonoBehaviour
             {
                 temp = 0;
             }
-        } while (temp == current_pt);
+        } while (temp == current_pt && way_points.Length > 2);
 
         current_pt = temp;
         current_target = way_points[current_pt].position;

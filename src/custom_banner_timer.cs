@@ -20,8 +20,6 @@ public class custom_banner_timer : MonoBehaviour
 
     private void Start()
     {
-        Advertisements.On_Show_Custom_Banner += new Advertisements.Show_Custom_Banner(on_btn_banner);
-        Advertisements.On_Hide_Custom_Banner += new Advertisements.Hide_Custom_Banner(close_btn_banner);
         tag = "custom_banner_timer";
 
         // A stored RemoveAds of 1 hides every banner at start. A missing key reads as 0.

@@ -128,7 +128,7 @@ public class enemy_movement1 : MonoBehaviour {
         if (counter_firing_mode >= 5) {
             counter_firing_mode = 0;
             // if he crossed the destination 
-            if (Vector3.Distance(transform.position, target_point_firing) <= 1f && crouching == false) {
+            if (target_transform_for_firing != null && Vector3.Distance(transform.position, target_point_firing) <= 1f && crouching == false) {
                 navmesh.ResetPath();
                 navmesh.Stop();
                 //setting parameters to false
@@ -165,8 +165,8 @@ public class enemy_movement1 : MonoBehaviour {
             }
         }
 
-        // one_time makes this hop to the pillar's new destination run once per soldier; it is
-        // never reset, so later pillar visits do not move again.
+        // one_time makes this hop to the pillar's new destination run once per pillar visit; it is
+        // reset when the soldier leaves the pillar.
         if (pillar_bool == true && one_time == false) {
             rec_pos_pillar = target_pro_script.get_pillar_new_destination();
             // sets destination for the pillar
@@ -222,6 +222,8 @@ public class enemy_movement1 : MonoBehaviour {
             anim.SetBool("after_fire_simple_run",true);
             navmesh.speed = 4;
             pillar_bool = false;
+            one_time = false;
+            pillar_check = false;
             // calling back the position distribution system
             dest_positions_script.get_random_position_for_firing(this,recieve_pos_firing);       
         }
@@ -278,18 +280,18 @@ public class enemy_movement1 : MonoBehaviour {
 
     /// <summary>
     /// Stops and clears the path only while the agent still has one; on death it also removes the
-    /// agent and disables this script.
+    /// agent and disables this script, path or not.
     /// </summary>
     public void stop_nav_mesh() {
         if (navmesh != null) {
             if (navmesh.hasPath == true) {
                 navmesh.Stop();
                 navmesh.ResetPath();
-                if (en_dam.is_dead == true) {
-                    navmesh.enabled = false;
-                    Destroy(navmesh);
-                    this.enabled = false;
-                }
+            }
+            if (en_dam.is_dead == true) {
+                navmesh.enabled = false;
+                Destroy(navmesh);
+                this.enabled = false;
             }
         }
     }

@@ -45,13 +45,14 @@ public class enemy_movement2 : MonoBehaviour
     void Update()
     {
         // Nothing runs during the golden bullet; the frame after it ends resumes the agent stopped
-        // by stop_movement.
+        // by stop_movement if the enemy was still walking.
         if (golden_effect_controller.is_golden_bullet) return;
 
         if (golden_bullet_start)
         {
             golden_bullet_start = false;
-            start_movement();
+            if (is_normal_moving)
+                start_movement();
         }
 
         if (is_normal_moving)
@@ -244,6 +245,7 @@ public class enemy_movement2 : MonoBehaviour
             if (agent.hasPath)
                 agent.Stop();
 
+            is_normal_moving = false;
 
             if (!is_chukanna)
             {

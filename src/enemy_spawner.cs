@@ -152,6 +152,13 @@ public class enemy_spawner : MonoBehaviour {      // total global rockets max.. 
 
 		#endregion
 
+		#region drone spawn positions for acquring..
+
+		drone_start_pos = GameObject.FindGameObjectWithTag ("drone_spawn_pos").GetComponent<class_of_trans> ();
+		max_drone_start_pos = drone_start_pos.trasn.Length;
+
+		#endregion
+
 		// declaring the max no of wave for this level..
 
 		if (level_no < max_number_of_waves.Length && level_no > 0) {

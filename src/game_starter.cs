@@ -60,10 +60,9 @@ public class game_starter : MonoBehaviour {
                             env_array_pos[level_no].position, env_array_pos[level_no].rotation).GetComponent<array_start_pos>();
                 BoatPositions b_pos = GameObject.FindGameObjectWithTag("boat_positions").GetComponent<BoatPositions>();
                 int enu = 0;
+                int pos_no = 0;
                 // Random.Range with ints excludes the upper bound, so this yields 2 or 3.
                 int no_of_enemies = UnityEngine.Random.Range(2, 4);
-                // The body also increments enu, so indices go 0, 2, 4…; with 3 enemies at most
-                // indexes 0 and 2 spawn.
                 for (enu = 0; enu <= no_of_enemies; enu++) 
                 {
 
@@ -71,7 +70,7 @@ public class game_starter : MonoBehaviour {
                     {
                         int rand_num = UnityEngine.Random.Range(0, b_pos.boat_spwan_positions.Length);
                         GameObject boat_obj = Instantiate(boat_prefab, b_pos.boat_spwan_positions[rand_num].transform.position, Quaternion.identity);
-                        GameObject enemy_obj = Instantiate(prefabs_enemy_objs[enu], start_array_script.array_enemy_pos[enu].position, Quaternion.identity);
+                        GameObject enemy_obj = Instantiate(prefabs_enemy_objs[enu], start_array_script.array_enemy_pos[pos_no].position, Quaternion.identity);
                         boat_obj.SendMessage("SetDestination",b_pos.boat_dest_positions[rand_num]);
                         if (enu == 0) 
                         {
@@ -79,13 +78,12 @@ public class game_starter : MonoBehaviour {
                              enemy_obj.SendMessage("my_spawn_id",enu);
                         }
 
-                        enu++;
+                        pos_no++;
 
-                        // Wraps to 0 when enemy positions run out; the loop then continues from 1
-                        // after its own increment.
-                        if (enu >= start_array_script.array_enemy_pos.Length) 
+                        // Wraps to 0 when enemy positions run out.
+                        if (pos_no >= start_array_script.array_enemy_pos.Length) 
                         {
-                            enu = 0;
+                            pos_no = 0;
                         }
                     }
                     else 

@@ -131,14 +131,12 @@ public class interactive_sound_player : MonoBehaviour {
 
 	public void play_under_heavyfire() {
 
-		generic_player(you_not_forjob);
 		if (GameManager1.isSoundMute)
 			return;
 		audio_player.PlayOneShot(under_heavy_fire, 1.0f);
 	}
 
 	public void play_spotted_sound() {
-		generic_player(spotted_sound);
 		if (GameManager1.isSoundMute)
 			return;
 		audio_player.PlayOneShot(spotted_sound, 1.0f);
@@ -174,6 +172,9 @@ public class interactive_sound_player : MonoBehaviour {
 			StartCoroutine(play_queued(current_clip.length));
 			return;
 		}
+		// One clip waits at a time; a line that comes while one is queued is dropped.
+		if(is_queued)
+			return;
 
 		current_clip = sound_name;
 		audio_player.PlayOneShot(sound_name,generic_vol);

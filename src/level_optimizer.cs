@@ -30,7 +30,7 @@ public class level_optimizer : MonoBehaviour
                 item.SetActive(false);
             }
         }
-        else if (total_fps < 22f && total_fps > 16f)
+        else if (total_fps <= 22f && total_fps > 16f)
         {
             foreach (GameObject item in list1)
             {
@@ -41,7 +41,7 @@ public class level_optimizer : MonoBehaviour
                 item.SetActive(false);
             }
         }
-        else if (total_fps < 16f)
+        else if (total_fps <= 16f)
         {
             foreach (GameObject item in list1)
             {

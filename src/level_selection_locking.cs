@@ -38,7 +38,7 @@ public class level_selection_locking : MonoBehaviour {
 			if(b <= possible_level_unlocks)
 			{
 				unlocked_levels[b].SetActive(true);
-				if(levels_unlocked == b)
+				if(levels_unlocked == b + mission_selected * mission_sel_locking.levels_in_mission)
 				{
 					unlocked_levels[b].GetComponent<Animation>().enabled = true;
 				}

@@ -29,12 +29,8 @@ public class mission_sel_locking : MonoBehaviour {
 				mission_unlocked[i].SetActive(false);
 				mission_locked[i].SetActive(true);
 			}
-       
-
-
-       // Sits inside the loop, so the click message is sent three times.
-       Camera.main.SendMessage("Click");
 		}
+		Camera.main.SendMessage("Click");
 	}
 
 }

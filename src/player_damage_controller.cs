@@ -175,7 +175,7 @@ public class player_damage_controller : MonoBehaviour
     {
         base_damage_overall += base_damage;
 
-        if (base_damage_overall >= 100)
+        if (base_damage_overall >= 100 && !is_player_dead)
         {
             is_player_dead = true;
             if (GameObject.FindGameObjectWithTag("ingamegui") != null)

@@ -20,6 +20,7 @@ public class popup_scaling : MonoBehaviour
 	public float instantiate_z_pos = -22.0f;
 	public GameObject[] next_obj;
 	bool once;
+	bool effect_spawned;
 	
 	Vector3 start_scale;
 	Vector3 final_scale;
@@ -43,6 +44,7 @@ public class popup_scaling : MonoBehaviour
 		}
 		
 		once = false;
+		effect_spawned = false;
 		if(next_obj.Length != 0)
 		{
 			foreach(GameObject obj in next_obj)
@@ -122,15 +124,16 @@ public class popup_scaling : MonoBehaviour
 		}
 		
 		// Progress is tied to the clip length, so the scale ends when the sound ends. For a 2 s
-		// clip, the effect spawns at 0.3 after 0.6 s, and the scale finishes at 2 s.
-		if(is_sound_depended)
+		// clip, the effect spawns at 0.3 after 0.6 s, and the scale finishes at 2 s. With no clip
+		// length stored (sound muted at the first start), the pop runs at speed instead.
+		if(is_sound_depended && sound_time > 0)
 		{
 			transform.localScale = Vector3.Lerp(transform.localScale, new Vector3(final_scale_factor, final_scale_factor, final_scale_factor), curve.Evaluate(incrementStep));
 			incrementStep += Time.deltaTime / sound_time;
 			
-			if(incrementStep >= 0.3f && !once)
+			if(incrementStep >= 0.3f && !effect_spawned)
 			{
-				once = true;
+				effect_spawned = true;
 				Instantiate(sound_end_effect, new Vector3(transform.position.x, transform.position.y, instantiate_z_pos), Quaternion.identity);
 			}
 		}else{

@@ -23,11 +23,11 @@ public class preloadingscene : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
-        PlayerPrefs.DeleteAll();
-
-        // Debug builds return early, so the release values below are never applied to them.
+        // Debug builds start from empty prefs and return early, so the release values below are
+        // never applied to them.
         if (Debug.isDebugBuild)
         {
+            PlayerPrefs.DeleteAll();
             MakeTestingModeEnable();
             return;
         }

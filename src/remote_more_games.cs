@@ -126,7 +126,7 @@ public class remote_more_games : MonoBehaviour
         // Start download of Script
         WWW www = new WWW(serverUrl);
         // wait until downloaded
-        StartCoroutine(WaitForRequest(www));
+        StartCoroutine("WaitForRequest", www);
     }
 
     IEnumerator WaitForRequest(WWW www)

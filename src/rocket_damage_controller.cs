@@ -95,8 +95,7 @@ public class rocket_damage_controller : MonoBehaviour
             {
                 float distance = Vector3.Distance(enemy_boats[s].transform.position, transform.position);
 
-                // damage_is is 0 until some inner-radius hit sets it to 1500, so outer-ring boats
-                // can receive 0 or 1500 depending on earlier hits.
+                // Boats in both rings take 1500, as soldiers do.
                 if (distance < min_explode_distance && enemy_boats[s] != null)
                 {
                     damage_is = 1500f;
@@ -104,7 +103,7 @@ public class rocket_damage_controller : MonoBehaviour
                 }
                 else if (distance < max_explode_distance && enemy_boats[s] != null)
                 {
-                    enemy_boats[s].SendMessage("recieve_damage", damage_is);
+                    enemy_boats[s].SendMessage("recieve_damage", 1500f);
                 }
             }
 

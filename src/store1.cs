@@ -106,7 +106,7 @@ public class store1 : MonoBehaviour {
 			float ry = Screen.height / native_height;
 			GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(rx,ry, 1));
 			
-			// called is never cleared, so this pause is applied only once per component lifetime.
+			// called is cleared when the store closes, so each opening pauses the game again.
 			if (called == false)
 			{
 				Time.timeScale = 0;
@@ -125,6 +125,7 @@ public class store1 : MonoBehaviour {
 					{
 						Time.timeScale = 1;
 						is_store_selected = false;
+						called = false;
 						// Some component on this object must handle start_play.
 						gameObject.SendMessage("start_play");
 					}
@@ -133,6 +134,7 @@ public class store1 : MonoBehaviour {
 				{
 					Time.timeScale = 1;
 					is_store_selected = false;
+					called = false;
 				}
 	
 

@@ -42,8 +42,8 @@ public class weapon_selection : MonoBehaviour
     }
 
     /// <summary>
-    /// Gun slots start at 1, and index 0 is never shown. A stored weapon number of 0 is treated as
-    /// 1.
+    /// Gun slots start at 1, and index 0 is never shown. A stored weapon number of 0, or one past
+    /// the last slot, is treated as 1.
     /// </summary>
     public void activate_weapon()
     {
@@ -51,7 +51,7 @@ public class weapon_selection : MonoBehaviour
         for (int i = 1; i < guns.Length; ++i)
         {
 
-            if (idx == 0)
+            if (idx == 0 || idx >= guns.Length)
             {
                 guns[1].SetActive(true);
                 idx = 1;

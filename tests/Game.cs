@@ -25,6 +25,7 @@ public class Game : IDisposable
 		Environment.SetEnvironmentVariable("GAME_HOSTS", "geoip-db.com=127.0.0.1:" + web_port + ",www.moregames.example=127.0.0.1:" + web_port);
 		ResetStatics(typeof(Language_Changer_Manager).Assembly);
 		Engine.Reset();
+		PlayerPrefs.DeleteAll();	// a new install; what beforeStart saves stands for an earlier run
 		Engine.Log += log.Add;
 		beforeStart?.Invoke(this);
 		Host.Start();

@@ -38,13 +38,13 @@ public class LevelTests
 		target.transform.position = ray.GetPoint(distance) - Vector3.up * height;
 	}
 
-	static T Private<T>(object o, string field)
+	internal static T Private<T>(object o, string field)
 	{
 		return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 	}
 
 	// Waits in steps until the condition holds or the bound passes.
-	static bool WaitFor(Game g, Func<bool> condition, float bound)
+	internal static bool WaitFor(Game g, Func<bool> condition, float bound)
 	{
 		for (float t = 0; t < bound && !condition(); t += 0.5f) g.Run("wait 0.5");
 		return condition();
@@ -252,8 +252,11 @@ public class LevelTests
 		GameObject sandbags = Game.Find<Transform>("sandbags_0").gameObject;
 		OnRay(sandbags, 40, 0);
 		soldiers[2].transform.position = sandbags.transform.position + new Vector3(8, 0, 8);
+		GameObject boat = Tagged("enemy_boat")[0];
+		boat.transform.position = sandbags.transform.position + new Vector3(-8, 0, 8);
 		g.Run("wait 0.2", "key F", "wait 0.3");
 		Assert.Equal("dead_soldier", soldiers[2].tag);
+		Assert.True(boat == null);	// the outer ring hurts boats as it does soldiers
 	}
 
 	[Fact]
@@ -425,5 +428,116 @@ public class LevelTests
 		soldiers[0].SendMessage("damage_is", 1000f);
 		Assert.False(locks[slots[0]]);
 		Assert.True(locks[slots[1]]);
+	}
+
+	// Boat arrival: every soldier aboard gets off, however many.
+	[Fact]
+	public void Boat_lets_every_soldier_off_at_the_shore()
+	{
+		using Game g = Level(1);
+		g.Run("click start");
+		GameObject boat = Tagged("enemy_boat")[0];
+		GameObject[] crew = Enumerable.Range(0, 3).Select(i => new GameObject("crew_" + i) { tag = "enemy_soldier" }).ToArray();
+		foreach (GameObject c in crew)
+		{
+			c.AddComponent<ParagonAI.GunScript>().enabled = false;
+			c.transform.parent = boat.transform;
+		}
+
+		Assert.True(WaitFor(g, () => crew.All(c => c.transform.parent == null), 40));
+		Assert.All(crew, c => Assert.True(c.GetComponent<ParagonAI.GunScript>().enabled));
+	}
+
+	// Level start: every enemy prefab spawns, the spots reused when the environment has fewer.
+	[Fact]
+	public void Level_start_spawns_each_enemy_even_with_fewer_spots()
+	{
+		using Game g = Level(1);
+		game_starter starter = Game.Find<game_starter>("game_starter");
+		foreach (GameObject env in starter.env_array.Where(e => e != null).Distinct())
+		{
+			array_start_pos spots = env.GetComponent<array_start_pos>();
+			spots.array_enemy_pos = spots.array_enemy_pos.Take(2).ToArray();
+		}
+		Func<int> enemies = () => UnityEngine.Object.FindObjectsOfType<GameObject>().Count(o => starter.prefabs_enemy_objs.Any(p => o.name == p.name + "(Clone)"));
+		int before = enemies();
+
+		UnityEngine.Object.Instantiate(starter.gameObject, Vector3.zero, Quaternion.identity);
+
+		Assert.Equal(before + 3, enemies());
+		Assert.False(g.Logged("Exception"));
+	}
+
+	[Fact]
+	public void Spawner_makes_a_drone_at_a_drone_spawn_point()
+	{
+		using Game g = Level(1);
+		enemy_spawner spawner = GameObject.FindGameObjectWithTag("enemy_spawner").GetComponent<enemy_spawner>();
+		spawner.drone_prefab = new GameObject("drone");
+
+		spawner.make_drone();
+
+		Transform[] points = GameObject.FindGameObjectWithTag("drone_spawn_pos").GetComponent<class_of_trans>().trasn;
+		Assert.Contains(UnityEngine.Object.FindObjectsOfType<GameObject>(), o => o.name == "drone(Clone)" && points.Any(p => p.position == o.transform.position));
+	}
+
+	// Voice lines: each plays its own clip once, and one waits its turn while the others are dropped.
+	[Fact]
+	public void Voice_lines_play_once_each_and_one_waits_its_turn()
+	{
+		using Game g = Level(1);
+		interactive_sound_player voices = GameObject.FindGameObjectWithTag("interactive_sound").GetComponent<interactive_sound_player>();
+		int start = g.log.Count;
+
+		voices.play_under_heavyfire();
+		voices.play_spotted_sound();
+		voices.play_open_fire();
+		voices.play_youare_notforjob();	// queued behind open_fire
+		voices.play_wave_sound();	// dropped
+
+		Assert.Equal(new[] { "sound: under_heavy_fire", "sound: spotted", "sound: open_fire" }, g.log.Skip(start).Where(l => l.StartsWith("sound:")));
+		g.Run("click start", "wait 2");
+		Assert.Single(g.log.Skip(start), l => l == "sound: you_are_not_for_the_job");
+	}
+
+	// The wandering soldier near the world's origin, with no firing spot yet, goes on wandering.
+	[Fact]
+	public void Wandering_soldier_at_the_origin_before_any_firing_spot_runs_on()
+	{
+		using Game g = Level(1);
+		GameObject wanderer = Tagged("enemy_soldier").First(s => s.GetComponent<enemy_movement1>() != null);
+		wanderer.transform.position = Vector3.zero;
+
+		g.Run("wait 0.5");
+
+		Assert.False(g.Logged("NullReferenceException"));
+	}
+
+	// The house banner shown again on pause starts one rotation, not one more each time.
+	[Fact]
+	public void House_banner_starts_one_rotation_each_time_it_is_shown()
+	{
+		using Game g = Level(1);
+		custom_banner_timer timer = Game.Find<custom_banner_timer>("custom_banner_timer");
+		g.Run("click start", "click pause");	// hidden, then shown again
+		int shown = Private<int>(timer, "counter");
+
+		Assert.True(WaitFor(g, () => Private<int>(timer, "counter") != shown, 6));
+
+		Assert.Equal(shown + 1, Private<int>(timer, "counter"));
+	}
+
+	// With one waypoint left the bird takes it again instead of looking for another for ever.
+	[Fact]
+	public void Bird_with_one_waypoint_keeps_it()
+	{
+		using Game g = Level(1);
+		bird_movement_1 bird = UnityEngine.Object.FindObjectsOfType<bird_movement_1>()[0];
+		Transform container = GameObject.FindGameObjectWithTag("bird_moving_container").transform;
+		for (int i = container.childCount - 1; i > 0; i--) UnityEngine.Object.Destroy(container.GetChild(i).gameObject);
+		g.Run("wait 0.1");
+		bird.get_trans_container();
+
+		Assert.True(System.Threading.Tasks.Task.Run(() => { bird.next_pt(); bird.next_pt(); }).Wait(5000));
 	}
 }

@@ -36,6 +36,9 @@ public class MenuTests
 		string menu = g.Run("wait 4", "screen");
 		Assert.Contains("scene main_menu", menu);
 		Assert.Contains("languages_panel", menu);
+		using var again = new Game(_ => PlayerPrefs.SetInt("total_coins", 500));
+		again.Run("click consent_yes", "wait 7");
+		Assert.Equal(500, PlayerPrefs.GetInt("total_coins"));	// a new launch keeps what was saved
 	}
 
 	[Fact]
@@ -49,6 +52,9 @@ public class MenuTests
 		string label = Game.Find<Text>("rate_us_label").text;
 		Assert.NotEqual("RATE US", label);
 		Assert.All(label, c => Assert.InRange(c, '\uFE70', '\uFEFF'));	// Arabic presentation forms
+		new GameObject("second_language_manager").AddComponent<Language_Changer_Manager>();
+		g.Run("wait 0.1");
+		Assert.True(Language_Changer_Manager.Instance != null);	// the kept one, not the destroyed copy
 	}
 
 	[Fact]
@@ -113,13 +119,19 @@ public class MenuTests
 		Assert.Equal(1, main_menu_1.mission_no);
 		Assert.True(Shown("locked_1"));	// none of mission 2's levels cleared yet
 		Assert.False(Shown("level_1"));
+		PlayerPrefs.SetInt("levels_unlocked", 33);
+		g.Run("click missions", "click mission_2");
+		Assert.True(Game.Find<Animation>("level_3").enabled);	// the newest level stands out
 	}
 
 	[Fact]
 	public void Weapon_is_bought_with_enough_coins_and_refused_with_too_few()
 	{
 		using Game g = MainMenu();
-		g.Run("click weapons", "click next_weapon");
+		PlayerPrefs.SetInt("current_weapon", 4);	// a gun the list no longer has
+		g.Run("click weapons");
+		Assert.True(Shown("gun_1"));
+		g.Run("click next_weapon");
 
 		g.Run("click buy_gun_2");	// price 10, coins 10
 
@@ -244,5 +256,36 @@ public class MenuTests
 		g.Run("click play", "click level_1", "wait 3", "click start", "wait 2", "click pause");
 		Assert.True(Shown("pause_panel"));
 		Assert.DoesNotContain(g.log.Skip(removed), l => l.StartsWith("ads: banner") || l.StartsWith("ads: interstitial"));
+	}
+
+	// A popup timed to its sound spawns its effect partway, then shows what follows; muted, it
+	// still pops.
+	[Fact]
+	public void Sound_timed_popup_spawns_its_effect_then_shows_what_follows_even_muted()
+	{
+		using Game g = MainMenu();
+		foreach (bool muted in new[] { false, true })
+		{
+			GameManager1.isSoundMute = muted;
+			GameObject pop = new GameObject("pop"), next = new GameObject("pop_next");
+			pop.AddComponent<AudioSource>();
+			popup_scaling popup = pop.AddComponent<popup_scaling>();
+			popup.curve = Kit.Curve();
+			popup.next_obj = new[] { next };
+			popup.is_sound_depended = true;
+			popup.hit_sound = new AudioClip("pop_sound", 1f);
+			popup.sound_end_effect = new GameObject("pop_effect");
+			popup.initial_scale_factor = 0.5f;
+			popup.final_scale_factor = 1f;
+
+			Func<int> effects = () => UnityEngine.Object.FindObjectsOfType<GameObject>().Count(o => o.name == "pop_effect(Clone)");
+			int before = effects();
+
+			g.Run("wait 2");
+
+			Assert.True(next.activeSelf);
+			Assert.Equal(1f, pop.transform.localScale.x, 2);
+			Assert.Equal(before + (muted ? 0 : 1), effects());
+		}
 	}
 }

@@ -256,7 +256,7 @@ namespace UnityEngine
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); pendingStarts.Clear(); scenes.Clear();
 			activeScene = pendingScene = -1;
 			deferActivation = 0; fixedAccumulator = 0;
-			Time.Reset(); PlayerPrefs.DeleteAll(); Input.Reset(); SceneManager.Reset(); Physics.Reset();
+			Time.Reset(); Input.Reset(); SceneManager.Reset(); Physics.Reset();
 		}
 
 		// ---- input fed by the host ----
