@@ -38,13 +38,13 @@ public class LevelTests
 		target.transform.position = ray.GetPoint(distance) - Vector3.up * height;
 	}
 
-	internal static T Private<T>(object o, string field)
+	static T Private<T>(object o, string field)
 	{
 		return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 	}
 
 	// Waits in steps until the condition holds or the bound passes.
-	internal static bool WaitFor(Game g, Func<bool> condition, float bound)
+	static bool WaitFor(Game g, Func<bool> condition, float bound)
 	{
 		for (float t = 0; t < bound && !condition(); t += 0.5f) g.Run("wait 0.5");
 		return condition();
