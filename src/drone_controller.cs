@@ -15,7 +15,7 @@ public class drone_controller : MonoBehaviour
     bool need_rotation;
     bool is_destroyed;
     int total_health;
-    Transform temp_target;
+    Transform first_target;
     int my_pos_id = -1;
     public GameObject weapon;
     public GameObject air_strike_explosion;
@@ -23,16 +23,16 @@ public class drone_controller : MonoBehaviour
     {
         player = GameObject.FindGameObjectWithTag("Player").transform;
         class_of_trans first_pos = GameObject.FindGameObjectWithTag("drone_dest_first_pos").GetComponent<class_of_trans>();
-        int temp_int;
+        int first_pos_index;
         // A spawn id that was not set or is out of range falls back to a random first position.
         if (my_pos_id == -1 || my_pos_id >= first_pos.trasn.Length)
         {
-            temp_int = Random.Range(0, first_pos.trasn.Length);
+            first_pos_index = Random.Range(0, first_pos.trasn.Length);
         }
         else {
-            temp_int = my_pos_id;
+            first_pos_index = my_pos_id;
         }
-        temp_target = first_pos.trasn[temp_int];
+        first_target = first_pos.trasn[first_pos_index];
         flying = true;
         total_health = 700;
     }
@@ -40,7 +40,7 @@ public class drone_controller : MonoBehaviour
     {
         if (flying)
         {
-            Quaternion _lookRotation = Quaternion.LookRotation(temp_target.position - transform.position);
+            Quaternion _lookRotation = Quaternion.LookRotation(first_target.position - transform.position);
             // A fixed slerp factor of 0.03 per frame, so the turn rate depends on frame rate.
             transform.rotation = Quaternion.Slerp(transform.rotation, _lookRotation, 0.03f);
             transform.Translate(Vector3.forward * (float)speed * Time.deltaTime);
@@ -70,7 +70,7 @@ public class drone_controller : MonoBehaviour
         }
         counter++;
         // Arrival is only accepted after 7 frames; within 2 units counts as arrived.
-        if (counter >= 7 && Vector3.Distance(transform.position, temp_target.position) < 2)
+        if (counter >= 7 && Vector3.Distance(transform.position, first_target.position) < 2)
         {
             flying = false;
         }

@@ -174,7 +174,7 @@ public class enemy_controller : MonoBehaviour
             anim.CrossFade(current_animation, 0.01f);
             if (current_animation == animations[5] && !golden_effect_controller.is_golden_bullet)
             {
-                GameObject bullet = Instantiate(bullet_prefab, bullet_fire_pos.position, Quaternion.identity) as GameObject;
+                GameObject bullet = Instantiate(bullet_prefab, bullet_fire_pos.position, Quaternion.identity);
                 enemy_bullet_mover bullet_mover = bullet.GetComponent<enemy_bullet_mover>();
                 // Aim is scattered around the camera: x by -2 to 1 (int Random.Range excludes 2),
                 // y by -1.5 to 0.5.

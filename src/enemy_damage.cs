@@ -21,7 +21,7 @@ public class enemy_damage : MonoBehaviour
 
     NavMeshAgent navmesh;
     int health_value = 100;
-    int spwn_id_is;
+    int spawn_id_is;
 
     public GameObject blood_prefab;
     public GameObject explosion_prefeb;

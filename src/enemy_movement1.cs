@@ -14,8 +14,8 @@ public class enemy_movement1 : MonoBehaviour {
     /// <summary>
     /// -1 means no slot is held yet; the distributor treats -1 as nothing to release.
     /// </summary>
-    int recieve_pos_wand = -1;
-    int recieve_pos_firing = -1;
+    int receive_pos_wand = -1;
+    int receive_pos_firing = -1;
     /// <summary>
     /// True until the first start_firing call, which makes the one-time request for a firing slot.
     /// </summary>
@@ -37,7 +37,7 @@ public class enemy_movement1 : MonoBehaviour {
         pos_dest = GameObject.FindGameObjectWithTag("dest_wand").GetComponent<position_distributor>();
         player_look_pos = GameObject.FindGameObjectWithTag("Player").GetComponent<Transform>();
         get_destination_position_script();
-        pos_dest.get_random_position(this,recieve_pos_wand);
+        pos_dest.get_random_position(this,receive_pos_wand);
     }
 
     Vector3 target_point_wand;
@@ -106,7 +106,7 @@ public class enemy_movement1 : MonoBehaviour {
                     seeing_around = false;
                     anim.SetBool("look_here_there", false);
                     altering_look_here_there++;
-                    pos_dest.get_random_position(this, recieve_pos_wand);
+                    pos_dest.get_random_position(this, receive_pos_wand);
                 }
             }
 
@@ -118,7 +118,7 @@ public class enemy_movement1 : MonoBehaviour {
                     seeing_around = false;
                     anim.SetBool("idle_look", false);
                     altering_look_here_there = 0;
-                    pos_dest.get_random_position(this, recieve_pos_wand);
+                    pos_dest.get_random_position(this, receive_pos_wand);
                 }
             }
         }
@@ -225,7 +225,7 @@ public class enemy_movement1 : MonoBehaviour {
             one_time = false;
             pillar_check = false;
             // calling back the position distribution system
-            dest_positions_script.get_random_position_for_firing(this,recieve_pos_firing);       
+            dest_positions_script.get_random_position_for_firing(this,receive_pos_firing);       
         }
 
         // crouching is cleared in the same frame fifteen_times is raised, so in this path the
@@ -252,7 +252,7 @@ public class enemy_movement1 : MonoBehaviour {
             anim.SetBool("after_fire_simple_run",true);
             // calling back the position distribution system
             // as he is not a pillar who can leave after fire is completed
-            dest_positions_script.get_random_position_for_firing(this,recieve_pos_firing);
+            dest_positions_script.get_random_position_for_firing(this,receive_pos_firing);
 
         }
 	}
@@ -318,7 +318,7 @@ public class enemy_movement1 : MonoBehaviour {
             get_destination_position_script();
             is_firing_mode_already_on = false;
             firsttime_look_towards_player_bool = true;
-            dest_positions_script.get_random_position_for_firing(this, recieve_pos_firing);
+            dest_positions_script.get_random_position_for_firing(this, receive_pos_firing);
         }
     }
 
@@ -331,7 +331,7 @@ public class enemy_movement1 : MonoBehaviour {
     public void set_next_firing_pos(Transform next_position,int next_point_index) {
         if (firing_mode_activated == false) {
             target_transform = next_position;
-            recieve_pos_wand = next_point_index;
+            receive_pos_wand = next_point_index;
             move_next_target();
         }
     }
@@ -341,7 +341,7 @@ public class enemy_movement1 : MonoBehaviour {
     /// </summary>
     public void set_next_firing_pos_for_firing(Transform next_position,int next_point_index) {
         target_transform_for_firing = next_position;
-        recieve_pos_firing = next_point_index;
+        receive_pos_firing = next_point_index;
 
         // just to avoid any collision between assigning the wandering position and then changing them with the 
         // above function

@@ -21,14 +21,14 @@ public class health_bar_controller : MonoBehaviour
 		new_value = Mathf.Clamp01(new_value);
 		
 		
-		float func = 1-new_value;
-		func += func*0.5f;
+		float x_offset = 1-new_value;
+		x_offset += x_offset*0.5f;
 		
 		
-		func *= -1f;
+		x_offset *= -1f;
 			
 		fg_object.transform.localScale = new Vector3(new_value , 1 ,1);
-		fg_object.transform.localPosition = new Vector3(func , 0 , 0);
+		fg_object.transform.localPosition = new Vector3(x_offset , 0 , 0);
 	}
 
 }

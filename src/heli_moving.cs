@@ -71,16 +71,16 @@ public class heli_moving : MonoBehaviour {
 		// Pauses one second at each point.
 		yield return new WaitForSeconds (1.0f);
 
-		int temp_pt;
+		int new_pt;
 		do {
 			// GetComponentsInChildren includes the container itself at index 0, and starting at 1
 			// skips it. At least two child points are needed, or this loop never ends.
-			temp_pt = Random.Range (1, way_points.Length);
-			if (temp_pt >= way_points.Length)
-				temp_pt = 0;
-		} while(temp_pt == current_pt);
+			new_pt = Random.Range (1, way_points.Length);
+			if (new_pt >= way_points.Length)
+				new_pt = 0;
+		} while(new_pt == current_pt);
 
-		current_pt = temp_pt;
+		current_pt = new_pt;
 		current_target = way_points [current_pt].position;
 
 		is_moving = true;

@@ -20,10 +20,10 @@ public class hilimove : MonoBehaviour {
 
         speed = Random.Range(10.0f,15.0f);
 
-        var disTemp = Vector3.Distance(start_point.position, end_point.position);
+        var route_length = Vector3.Distance(start_point.position, end_point.position);
 
         // Halfway point of the path, used to drop one blast per pass.
-        mid_distance = disTemp / 2f;
+        mid_distance = route_length / 2f;
 
         gameObject.transform.position = start_point.transform.position;
     }
@@ -35,8 +35,8 @@ public class hilimove : MonoBehaviour {
     {
         if(is_start)
         {
-            var fxdSpeed = speed * Time.deltaTime;
-            gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, target.position,fxdSpeed );
+            var step = speed * Time.deltaTime;
+            gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, target.position,step );
             var dis = Vector3.Distance(gameObject.transform.position, target.position);
 
             // once ensures only one blast per leg, at the point where the remaining distance first

@@ -157,8 +157,7 @@ public class remote_more_games : MonoBehaviour
             // The integer Random.Range excludes its maximum, so r is 1, 2 or 3, giving for example
             // the prefix plus "2.html".
             int r = Random.Range(1, 4);
-            string new_url_string = account_string + r.ToString() + ".html";
-            serverUrl = new_url_string;
+            serverUrl = account_string + r.ToString() + ".html";
 
             // The first call has no earlier request to stop.
             if (once_in_life)
