@@ -29,9 +29,9 @@ public class Look_To_shoot_point : MonoBehaviour
     {
         // The depth is the distance in front of the camera: a camera at z -10 gives a point on the
         // z = 0 plane.
-        Vector3 mousePostion = new Vector3(cross_Hair.transform.position.x, cross_Hair.transform.position.y, -Camera.main.transform.position.z);
+        Vector3 mousePosition = new Vector3(cross_Hair.transform.position.x, cross_Hair.transform.position.y, -Camera.main.transform.position.z);
         // The target is fixed here; later crosshair moves are ignored until this is called again.
-        mouseWorldPosition = Camera.main.ScreenToWorldPoint(mousePostion);
+        mouseWorldPosition = Camera.main.ScreenToWorldPoint(mousePosition);
 
         start_Lerping = true;
     }

@@ -51,8 +51,8 @@ public class Sounds_Manager_NEW : MonoBehaviour {
     {
         // int Random.Range excludes the upper bound, so any clip index is possible; an empty array
         // throws.
-        int iterator = Random.Range(0, BG_VoiceOvers.Length);
-        m_audioSource.PlayOneShot(BG_VoiceOvers[iterator], volume);
+        int clip_index = Random.Range(0, BG_VoiceOvers.Length);
+        m_audioSource.PlayOneShot(BG_VoiceOvers[clip_index], volume);
         StartCoroutine(Wait());
     }
     IEnumerator Wait()

@@ -20,7 +20,7 @@ public class eexxplode : MonoBehaviour {
     {
         if(collision.gameObject.tag == "blocker" || collision.gameObject.tag == "ground")
         {
-            GameObject exp = Instantiate(explosion, this.transform.position, this.transform.rotation);
+            Instantiate(explosion, this.transform.position, this.transform.rotation);
             Destroy(gameObject);
         }
     }

@@ -12,7 +12,7 @@ public class env_start_meta : MonoBehaviour
     public enum fog_checker {use_fog,no_fog};
     public fog_checker fog_value;
     public Light dir_light;
-    float fog_intial_value = 0.012f;
+    float fog_initial_value = 0.012f;
     float fog_final_value = 0.013f;
 
 
@@ -20,21 +20,21 @@ public class env_start_meta : MonoBehaviour
     {
         // Random index by default; the sequence modes below may override it. ambient_color must be
         // at least as long as skyboxes, or the lookup throws.
-        int temp = Random.Range(0,skyboxes.Length);
+        int index = Random.Range(0,skyboxes.Length);
         if (start_effects_type == start_effects.random) {
 
-            if (skyboxes[temp] != null) {
-                RenderSettings.skybox = skyboxes[temp];
+            if (skyboxes[index] != null) {
+                RenderSettings.skybox = skyboxes[index];
             }
-            RenderSettings.ambientLight = ambient_color[temp];
+            RenderSettings.ambientLight = ambient_color[index];
             if (fog_value == fog_checker.use_fog) {
-                RenderSettings.fogColor = ambient_color[temp];
-                RenderSettings.fogDensity = Random.Range(fog_intial_value,fog_final_value);
+                RenderSettings.fogColor = ambient_color[index];
+                RenderSettings.fogDensity = Random.Range(fog_initial_value,fog_final_value);
                 if (GameObject.FindGameObjectWithTag("env") != null) {
                     // A level can opt out of random fog by setting should_not_fog, which pins
                     // density at the lower bound 0.012.
                     if (GameObject.FindGameObjectWithTag("env").GetComponent<array_start_pos>().should_not_fog == true) {
-                        RenderSettings.fogDensity = fog_intial_value;
+                        RenderSettings.fogDensity = fog_initial_value;
                     }
                 }
             } 
@@ -43,24 +43,24 @@ public class env_start_meta : MonoBehaviour
 
             // range of the levels on which to use only just must be specified
             if (GameManager.level_no <= random_after_no && GameManager.level_no < public_seq_array.Length) {
-                temp = public_seq_array[GameManager.level_no];
+                index = public_seq_array[GameManager.level_no];
             }
             
-            if (skyboxes[temp] != null) {
-                RenderSettings.skybox = skyboxes[temp];
+            if (skyboxes[index] != null) {
+                RenderSettings.skybox = skyboxes[index];
             }
-            RenderSettings.ambientLight = ambient_color[temp];
+            RenderSettings.ambientLight = ambient_color[index];
             
             if (dir_light != null) {
-                dir_light.color = ambient_color[temp];
+                dir_light.color = ambient_color[index];
             }
 
             if (fog_value == fog_checker.use_fog) {
-                RenderSettings.fogColor = ambient_color[temp];
-                RenderSettings.fogDensity = Random.Range(fog_intial_value,fog_final_value);
+                RenderSettings.fogColor = ambient_color[index];
+                RenderSettings.fogDensity = Random.Range(fog_initial_value,fog_final_value);
                 if (GameObject.FindGameObjectWithTag("env") != null) {
                     if (GameObject.FindGameObjectWithTag("env").GetComponent<array_start_pos>().should_not_fog == true) {
-                        RenderSettings.fogDensity = fog_intial_value;
+                        RenderSettings.fogDensity = fog_initial_value;
                     }
                 }
             } 
@@ -71,19 +71,19 @@ public class env_start_meta : MonoBehaviour
             if (GameManager.level_no < public_seq_array.Length) {
                 // A -1 entry keeps the random index for that level.
                 if (public_seq_array[GameManager.level_no] != -1) {
-                    temp = public_seq_array[GameManager.level_no];
+                    index = public_seq_array[GameManager.level_no];
                 }
             }
 
-            if (skyboxes[temp] != null) {
-                RenderSettings.skybox = skyboxes[temp];
+            if (skyboxes[index] != null) {
+                RenderSettings.skybox = skyboxes[index];
             }
 
-            RenderSettings.ambientLight = ambient_color[temp];
+            RenderSettings.ambientLight = ambient_color[index];
             
             if (fog_value == fog_checker.use_fog) {
-                RenderSettings.fogColor = ambient_color[temp];
-                RenderSettings.fogDensity = Random.Range(fog_intial_value,fog_final_value);
+                RenderSettings.fogColor = ambient_color[index];
+                RenderSettings.fogDensity = Random.Range(fog_initial_value,fog_final_value);
             } 
         }
     }
@@ -91,7 +91,7 @@ public class env_start_meta : MonoBehaviour
 
     public void fog_settings () {
         if (fog_value == fog_checker.use_fog) {
-            RenderSettings.fogDensity = Random.Range(fog_intial_value,fog_final_value);
+            RenderSettings.fogDensity = Random.Range(fog_initial_value,fog_final_value);
         } 
     }
 

@@ -171,8 +171,7 @@ public class preloadingscene : MonoBehaviour
         }
         
         // Runs last, so show() on every show_values object runs with all default keys present.
-        show_values[] array = FindObjectsOfType(typeof(show_values)) as show_values[];
-        foreach (show_values c in array)
+        foreach (show_values c in FindObjectsOfType(typeof(show_values)) as show_values[])
         {
             c.show();
         }

@@ -30,7 +30,7 @@ public class rocket_damage_controller : MonoBehaviour
         // Moves itself to the impact point because the distance checks below measure from this
         // transform.
         this.transform.position = pos.position;
-        GameObject new_explosion = Instantiate(explosion, pos.position, Quaternion.identity) as GameObject;
+        Instantiate(explosion, pos.position, Quaternion.identity);
         StartCoroutine(check_and_strike());
 
     }

@@ -18,30 +18,30 @@ public class sensitivity_value : MonoBehaviour {
     /// </summary>
     public void on_slider_change()
     {
-        float a = sen_slider.value * 2f;
-        a = Mathf.Clamp(a, .1f, 2f);
-        PlayerPrefs.SetFloat("sen_value", a);
+        float sensitivity = sen_slider.value * 2f;
+        sensitivity = Mathf.Clamp(sensitivity, .1f, 2f);
+        PlayerPrefs.SetFloat("sen_value", sensitivity);
         set_value();
     }
     public void set_value()
     {
-        float a;
+        float slider_value;
         {
             if (!PlayerPrefs.HasKey("sen_value"))
             {
                 // First run stores 1.0 and puts the slider at its half point 0.5.
                 PlayerPrefs.SetFloat("sen_value", 1f);
-                a = .5f;
+                slider_value = .5f;
             }
             else
             {
-                a = PlayerPrefs.GetFloat("sen_value");
-                a = (a / 2);
+                slider_value = PlayerPrefs.GetFloat("sen_value");
+                slider_value = (slider_value / 2);
             }
-            sen_slider.value = a;
+            sen_slider.value = slider_value;
 
-            // MouseLook gets the stored value, since a is halved above.
-            MouseLook.sensitivity = a * 2;
+            // MouseLook gets the stored value, since slider_value is halved above.
+            MouseLook.sensitivity = slider_value * 2;
 
         }
     }

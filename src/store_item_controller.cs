@@ -11,7 +11,7 @@ public class store_item_controller : MonoBehaviour
     GameObject player;
     InGameGUI gui_script;
     int air_strike_count;
-    bool can_bombar;
+    bool can_bombard;
     int medic_pack_count;
     int shield_count;
     public GameObject jet;
@@ -29,7 +29,7 @@ public class store_item_controller : MonoBehaviour
         calculate_variable_values();
         gui_script = GameObject.FindGameObjectWithTag("ingamegui").GetComponent<InGameGUI>();
         set_gui_values();
-        can_bombar = true;
+        can_bombard = true;
         if (GameObject.FindGameObjectWithTag("Player"))
         {
             player = GameObject.FindGameObjectWithTag("Player");
@@ -78,8 +78,8 @@ public class store_item_controller : MonoBehaviour
                 player_pos = Camera.main.transform.position;
             }
 
-            GameObject gun = Instantiate(jet, new Vector3(player_pos.x - 10, player_pos.y - 2, player_pos.z), Quaternion.identity);
-            gun.transform.LookAt(player_pos);
+            GameObject new_jet = Instantiate(jet, new Vector3(player_pos.x - 10, player_pos.y - 2, player_pos.z), Quaternion.identity);
+            new_jet.transform.LookAt(player_pos);
 
             consume_air_strike();
         }

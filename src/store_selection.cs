@@ -81,7 +81,7 @@ public class store_selection : MonoBehaviour {
 
 	public void buy_medic_pack(GameObject obj_clicked)
 	{
-		purchase_meta purchase_script = obj_clicked.GetComponent<purchase_meta> () as purchase_meta;
+		purchase_meta purchase_script = obj_clicked.GetComponent<purchase_meta> ();
 
 		int count = purchase_script.number_of_items;
 		int price = purchase_script.price;
@@ -114,7 +114,7 @@ public class store_selection : MonoBehaviour {
 	public void buy_air_strike_pack(GameObject obj_clicked)
 	{
 
-		purchase_meta purchase_script = obj_clicked.GetComponent<purchase_meta> () as purchase_meta;
+		purchase_meta purchase_script = obj_clicked.GetComponent<purchase_meta> ();
 
 		int count = purchase_script.number_of_items;
 		int price = purchase_script.price;
@@ -171,9 +171,7 @@ public class store_selection : MonoBehaviour {
 		total_air_strike_pack = PlayerPrefs.GetInt("air_strike_count");
 
 		// Refreshes every show_values display so the labels match the values just read.
-		show_values[] total_coin_script = FindObjectsOfType(typeof(show_values)) as show_values[];
-
-		foreach(show_values script in total_coin_script)
+		foreach(show_values script in FindObjectsOfType(typeof(show_values)) as show_values[])
 		{
 			script.show();
 		}
