@@ -81,7 +81,7 @@ public class store_selection : MonoBehaviour {
 
 	public void buy_medic_pack(GameObject obj_clicked)
 	{
-		purchase_meta purchase_script = obj_clicked.GetComponent<purchase_meta> ();
+		purchase_meta purchase_script = obj_clicked.GetComponent<purchase_meta> () as purchase_meta;
 
 		int count = purchase_script.number_of_items;
 		int price = purchase_script.price;
@@ -114,7 +114,7 @@ public class store_selection : MonoBehaviour {
 	public void buy_air_strike_pack(GameObject obj_clicked)
 	{
 
-		purchase_meta purchase_script = obj_clicked.GetComponent<purchase_meta> ();
+		purchase_meta purchase_script = obj_clicked.GetComponent<purchase_meta> () as purchase_meta;
 
 		int count = purchase_script.number_of_items;
 		int price = purchase_script.price;
