@@ -473,9 +473,9 @@ public class InGameGUI : MonoBehaviour {
 		{
 			rate_us_check.SetActive(false);
 			PlayerPrefs.SetInt("yes_no_rate_us", 0);
-			rate_us_check a = ((rate_us_check)FindObjectOfType(typeof(rate_us_check)));
-			if(a != null) {
-				a.Do_Rate_Us_Things();
+			rate_us_check rate_check = ((rate_us_check)FindObjectOfType(typeof(rate_us_check)));
+			if(rate_check != null) {
+				rate_check.Do_Rate_Us_Things();
 			}
 		}
 	}

@@ -90,10 +90,10 @@ public class air_strike_movement : MonoBehaviour
 
         // Enemy-tagged objects are looked up only after the staggered soldiers and boats, and all
         // of them receive the 10000 damage in the same frame.
-        GameObject[] enemy_soldiers_1 = GameObject.FindGameObjectsWithTag("Enemy");
-        if (enemy_soldiers_1.Length != 0)
+        GameObject[] tagged_enemies = GameObject.FindGameObjectsWithTag("Enemy");
+        if (tagged_enemies.Length != 0)
         {
-            foreach (GameObject enemy in enemy_soldiers_1)
+            foreach (GameObject enemy in tagged_enemies)
             {
                 enemy.SendMessage("damage_is", 10000);
             }

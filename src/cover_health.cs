@@ -50,13 +50,13 @@ public class cover_health : MonoBehaviour {
             Vector3 exp3_pos = new Vector3(this.transform.position.x + 1.0f, this.transform.position.y + 4.0f, this.transform.position.z - 1.0f);
             GameObject exp3 = Instantiate(explosion_obj, exp3_pos, Quaternion.identity);
 
-            foreach (GameObject obj1 in destroyable_objs)
+            foreach (GameObject piece in destroyable_objs)
             {
-                if (obj1 != null)
+                if (piece != null)
                 {
-                    obj1.GetComponent<Rigidbody>().isKinematic = false;
-                    obj1.GetComponent<BoxCollider>().isTrigger = false;
-                    Destroy(obj1, 3f);
+                    piece.GetComponent<Rigidbody>().isKinematic = false;
+                    piece.GetComponent<BoxCollider>().isTrigger = false;
+                    Destroy(piece, 3f);
                 }
             }
         }

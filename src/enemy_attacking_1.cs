@@ -91,16 +91,16 @@ public class enemy_attacking_1 : MonoBehaviour {
                         animtor_obj.transform.LookAt(player_transform.position);
                         if (!golden_effect_controller.is_golden_bullet)
                         {
-                            enemy_bullet_mover gun = Instantiate(bullet_prefab, bullet_fire_pos.position, Quaternion.identity).GetComponent<enemy_bullet_mover>();
+                            enemy_bullet_mover bullet = Instantiate(bullet_prefab, bullet_fire_pos.position, Quaternion.identity).GetComponent<enemy_bullet_mover>();
                             sound_manager.play_bullet_sound();
                             // Aimed near the camera with scatter of -2 to 1 on X, because the
                             // integer Random.Range excludes its upper bound, and -1.5 to 0.5 on Y.
-                            gun.target = new Vector3(cam_transform.position.x + Random.Range(-2, 2), cam_transform.position.y + Random.Range(-1.5f, 0.5f), cam_transform.position.z);
+                            bullet.target = new Vector3(cam_transform.position.x + Random.Range(-2, 2), cam_transform.position.y + Random.Range(-1.5f, 0.5f), cam_transform.position.z);
                             bullet_count++;
                             // Every 5th bullet goes straight at the player.
                             if (bullet_count % 5 == 0) {
 
-                                gun.target = player_transform.position; 
+                                bullet.target = player_transform.position; 
                             }
                         }
                     }

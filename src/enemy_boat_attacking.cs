@@ -66,15 +66,15 @@ public class enemy_boat_attacking : MonoBehaviour {
             start_attack();
             if (!golden_effect_controller.is_golden_bullet)
             {
-                enemy_rocket_mover gun = Instantiate(bullet_prefab, bullet_fire_pos.position, Quaternion.identity).GetComponent<enemy_rocket_mover>();
+                enemy_rocket_mover rocket = Instantiate(bullet_prefab, bullet_fire_pos.position, Quaternion.identity).GetComponent<enemy_rocket_mover>();
                 sound_manager.play_rocket_sound();
-                gun.target = new Vector3(cam_transform.position.x + Random.Range(-2, 2), cam_transform.position.y + Random.Range(-1.5f, 0.5f), cam_transform.position.z);
+                rocket.target = new Vector3(cam_transform.position.x + Random.Range(-2, 2), cam_transform.position.y + Random.Range(-1.5f, 0.5f), cam_transform.position.z);
                 bullet_count++;
                 if (bullet_count % 5 == 0)
                 {
 
                     // Every 5th rocket aims at the player position instead of near the camera.
-                    gun.target = player_transform.position;
+                    rocket.target = player_transform.position;
                 }
             }
     }

@@ -19,7 +19,7 @@ public class player_bullet_mover: MonoBehaviour {
 	public GameObject ground_hit_particles;
 
 	//called once for rocket hits
-	private bool is_call ;
+	private bool rocket_hit_sent ;
 
 	// Use this for initialization
 	void Start () 
@@ -67,9 +67,9 @@ public class player_bullet_mover: MonoBehaviour {
 
 						// Destroy is deferred to the end of the frame, so this guard keeps
 						// rocket_hit to a single send.
-						if(!is_call)
+						if(!rocket_hit_sent)
 						{
-							is_call = true;
+							rocket_hit_sent = true;
 							// Requires an object tagged rocket_damage_controller.
 							GameObject.FindGameObjectWithTag("rocket_damage_controller").SendMessage("rocket_hit" , transform);
 						}

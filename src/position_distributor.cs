@@ -28,11 +28,11 @@ public class position_distributor : MonoBehaviour {
     }
 
     int random_free (bool[] locks) {
-        int a = Random.Range(0, locks.Length);
-        while (locks[a]) {
-            a = Random.Range(0, locks.Length);
+        int slot = Random.Range(0, locks.Length);
+        while (locks[slot]) {
+            slot = Random.Range(0, locks.Length);
         }
-        return a;
+        return slot;
     }
 
     // Locks a free slot for a soldier and frees the one it gives back. With no other slot free the

@@ -19,14 +19,14 @@ public class store1 : MonoBehaviour {
 	private int total_coins;
 	
 	//-------------for not_enough_r prop message
-	private bool show_not_enough_propmt = false;
+	private bool show_not_enough_prompt = false;
 	public Rect not_coin_main_bgR = new Rect(0,0,1280,800);
 	
 	private bool show_money_deals;
 	private int total_medi_pack;
 	private int total_air_strike_pack;
 	private int shield_selected;
-	private int armour_type_euiped;
+	private int armour_type_equipped;
 
 	//------------store scene variables
 	
@@ -88,7 +88,7 @@ public class store1 : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		armour_type_euiped = PlayerPrefs.GetInt("armour_selected");
+		armour_type_equipped = PlayerPrefs.GetInt("armour_selected");
 		get_count_of_items();
 	}
 
@@ -113,7 +113,7 @@ public class store1 : MonoBehaviour {
 				called = true;
 			}
 			// While the prompt is up, the store buttons are not drawn, so no purchase can happen.
-			if (show_not_enough_propmt == false)
+			if (show_not_enough_prompt == false)
 			{
 				GUI.DrawTexture(store_bgR,store_bg);
 				// The skin needs at least 12 custom styles, because indices 8 and 11 are used.
@@ -161,13 +161,13 @@ public class store1 : MonoBehaviour {
 
 
 			}
-			if (show_not_enough_propmt == true)
+			if (show_not_enough_prompt == true)
 			{
 				GUI.DrawTexture(not_coin_main_bgR , not_coin_main_bg);
 				GUI.DrawTexture(not_coin_bgR , not_coin_bg);
 				if (GUI.Button(ok_btnR, "",ok_btn))
 				{
-					show_not_enough_propmt = false;
+					show_not_enough_prompt = false;
 				}
 				
 			}			
@@ -243,7 +243,7 @@ public class store1 : MonoBehaviour {
 		}
 		else
 		{
-			show_not_enough_propmt = true;
+			show_not_enough_prompt = true;
 		}
 	}
 	
@@ -261,7 +261,7 @@ public class store1 : MonoBehaviour {
 		}
 		else
 		{
-			show_not_enough_propmt = true;
+			show_not_enough_prompt = true;
 		}
 	}
 }
