@@ -63,8 +63,7 @@ public class HUDFPS : MonoBehaviour
                 if (Debug.isDebugBuild && GetComponent<Text>())
                 {
 
-                    string format = System.String.Format("{0:F2} FPS", fps);
-                    GetComponent<Text>().text = format;
+                    GetComponent<Text>().text = System.String.Format("{0:F2} FPS", fps);
 
                     if (fps < 10)
                         GetComponent<Text>().color = Color.red;

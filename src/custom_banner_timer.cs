@@ -39,7 +39,7 @@ public class custom_banner_timer : MonoBehaviour
     /// Waits 5 real seconds per pass, ignoring Time.timeScale, so rotation continues while the game
     /// is paused. counter wraps to 0 past the last banner.
     /// </summary>
-    IEnumerator display_strings()
+    IEnumerator rotate_banners()
     {
         yield return new WaitForSecondsRealtime(5f);
         if (counter >= banners.Length)
@@ -51,7 +51,7 @@ public class custom_banner_timer : MonoBehaviour
         banners[counter].SetActive(true);
         counter++;
 
-        StartCoroutine(display_strings());
+        StartCoroutine(rotate_banners());
     }
 
     public void disable_all()
@@ -85,7 +85,7 @@ public class custom_banner_timer : MonoBehaviour
             counter = 0;
         }
         banners[counter].SetActive(true);
-        StartCoroutine(display_strings());
+        StartCoroutine(rotate_banners());
     }
 
     /// <summary>

@@ -30,7 +30,6 @@ public class dest_positions : MonoBehaviour {
     }
 
     public Transform get_random_position() {
-        int a = Random.Range(0,dest_pos.Length);
-        return dest_pos[a];
+        return dest_pos[Random.Range(0,dest_pos.Length)];
     }
 }

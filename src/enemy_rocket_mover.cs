@@ -16,8 +16,7 @@ public class enemy_rocket_mover : MonoBehaviour
     private void Awake()
     {
         // target is usually still zero in Awake; Start aims again after the spawner has set it.
-        Vector3 target_direction = target;
-        transform.LookAt(target_direction);
+        transform.LookAt(target);
     }
     void Start()
     {
@@ -25,8 +24,7 @@ public class enemy_rocket_mover : MonoBehaviour
         if (!is_rocket)
             define_damage();
 
-        Vector3 target_direction = target;
-        transform.LookAt(target_direction);
+        transform.LookAt(target);
     }
 
     // Update is called once per frame

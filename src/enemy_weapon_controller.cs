@@ -137,16 +137,16 @@ public class enemy_weapon_controller : MonoBehaviour {
 				if (Time.time > (next_fire_time + fire_rate)) {
 					next_fire_time = Time.time;
 
-					GameObject temp_rocket = Instantiate (rocket_prefab, bullet_pos [Random.Range (0, bullet_pos.Length)].position, Quaternion.identity);
+					GameObject rocket = Instantiate (rocket_prefab, bullet_pos [Random.Range (0, bullet_pos.Length)].position, Quaternion.identity);
 
-					bullet_script = temp_rocket.GetComponent<enemy_bullet_mover> ();
+					bullet_script = rocket.GetComponent<enemy_bullet_mover> ();
 
                   bullet_script.target = new Vector3 (player_pos.position.x, player_pos.position.y + Random.Range (-1, 1), player_pos.position.z);
 
 
 					// Rockets spawn with identity rotation, so they are turned to face their
 					// target.
-					temp_rocket.transform.LookAt (bullet_script.target);
+					rocket.transform.LookAt (bullet_script.target);
 
 					number_of_fire++;
 					can_fire_change (1);

@@ -59,23 +59,23 @@ public class game_starter : MonoBehaviour {
                 array_start_pos start_array_script = Instantiate(env_array[UnityEngine.Random.Range(1, env_array.Length)],
                             env_array_pos[level_no].position, env_array_pos[level_no].rotation).GetComponent<array_start_pos>();
                 BoatPositions b_pos = GameObject.FindGameObjectWithTag("boat_positions").GetComponent<BoatPositions>();
-                int enu = 0;
+                int enemy_no = 0;
                 int pos_no = 0;
                 // Random.Range with ints excludes the upper bound, so this yields 2 or 3.
                 int no_of_enemies = UnityEngine.Random.Range(2, 4);
-                for (enu = 0; enu <= no_of_enemies; enu++) 
+                for (enemy_no = 0; enemy_no <= no_of_enemies; enemy_no++) 
                 {
 
-                    if (enu >= 0 && enu < prefabs_enemy_objs.Length)
+                    if (enemy_no >= 0 && enemy_no < prefabs_enemy_objs.Length)
                     {
                         int rand_num = UnityEngine.Random.Range(0, b_pos.boat_spwan_positions.Length);
                         GameObject boat_obj = Instantiate(boat_prefab, b_pos.boat_spwan_positions[rand_num].transform.position, Quaternion.identity);
-                        GameObject enemy_obj = Instantiate(prefabs_enemy_objs[enu], start_array_script.array_enemy_pos[pos_no].position, Quaternion.identity);
+                        GameObject enemy_obj = Instantiate(prefabs_enemy_objs[enemy_no], start_array_script.array_enemy_pos[pos_no].position, Quaternion.identity);
                         boat_obj.SendMessage("SetDestination",b_pos.boat_dest_positions[rand_num]);
-                        if (enu == 0) 
+                        if (enemy_no == 0) 
                         {
                              // Only the first spawned enemy gets the spawn id message.
-                             enemy_obj.SendMessage("my_spawn_id",enu);
+                             enemy_obj.SendMessage("my_spawn_id",enemy_no);
                         }
 
                         pos_no++;

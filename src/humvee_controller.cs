@@ -41,16 +41,16 @@ public class humvee_controller : MonoBehaviour {
 
 		agent = this.gameObject.GetComponent<NavMeshAgent> ();
 
-		int rand_pos; 
+		int end_index; 
 		// The spawn slot id is reused as the end index. It is random if unset or beyond the end
 		// list.
 		if (my_pos_id == -1 || my_pos_id >= max_end_pos)
-			rand_pos= Random.Range (0, max_end_pos);
+			end_index= Random.Range (0, max_end_pos);
 		else
-			rand_pos = my_pos_id;
+			end_index = my_pos_id;
 
-		agent.SetDestination (end_pos_script.trasn [rand_pos].position);
-		target_point = end_pos_script.trasn [rand_pos].position;
+		agent.SetDestination (end_pos_script.trasn [end_index].position);
+		target_point = end_pos_script.trasn [end_index].position;
 
 		agent.speed = Random.Range (7f, 9f);
 
@@ -93,8 +93,8 @@ public class humvee_controller : MonoBehaviour {
 
 			if (destroyed_car != null) {
 
-				GameObject car_temp = Instantiate (destroyed_car, transform.position, Quaternion.identity) as GameObject;
-				car_temp.transform.localEulerAngles = transform.localEulerAngles;
+				GameObject car_wreck = Instantiate (destroyed_car, transform.position, Quaternion.identity);
+				car_wreck.transform.localEulerAngles = transform.localEulerAngles;
 
 				Destroy (this.gameObject);
 			}
@@ -122,8 +122,8 @@ public class humvee_controller : MonoBehaviour {
 
 			if (destroyed_car != null) {
 
-				GameObject car_temp = Instantiate (destroyed_car, transform.position, Quaternion.identity) as GameObject;
-				car_temp.transform.localEulerAngles = transform.localEulerAngles;
+				GameObject car_wreck = Instantiate (destroyed_car, transform.position, Quaternion.identity);
+				car_wreck.transform.localEulerAngles = transform.localEulerAngles;
 
 
 				if (air_strike_explosion != null)

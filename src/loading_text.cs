@@ -94,7 +94,7 @@ public class loading_text : MonoBehaviour {
             // The bar takes raw progress and tops out near 0.9, while the text uses the rescaled
             // value; at progress 0.45 the bar is 0.45 full and the text reads 50%.
             loading_bar.fillAmount = ao.progress;
-            int progress_2 = (int)(progress * 100);
+            int percent = (int)(progress * 100);
             if (ao.progress == 0.9f)
             {
                 // Holds at 99% for 15 passes (one per frame) before switching, so the bar is seen
@@ -116,7 +116,7 @@ public class loading_text : MonoBehaviour {
             }
             else
             {
-                percentage_loaded.text = progress_2 + "%";
+                percentage_loaded.text = percent + "%";
             }
 
 

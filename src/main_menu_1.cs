@@ -99,11 +99,11 @@ public class main_menu_1 : MonoBehaviour
         // Mission resets to 0 on every menu entry.
         mission_no = 0;
 
-        show_values[] fail_obj;
-        fail_obj = FindObjectsOfType(typeof(show_values)) as show_values[];
-        for (int i = 0; i < fail_obj.Length; i++)
+        show_values[] value_texts;
+        value_texts = FindObjectsOfType(typeof(show_values)) as show_values[];
+        for (int i = 0; i < value_texts.Length; i++)
         {
-            fail_obj[i].show();
+            value_texts[i].show();
         }
         // Banner is shown on each menu entry and stays until Hide_Banner is called.
         Show_Banner();

@@ -69,8 +69,7 @@ public class on_barrel_explode : MonoBehaviour
         // Waits one frame, so the radius damage, the music change and Destroy all run the frame
         // after the explosion is triggered.
         yield return null;
-        GameObject[] soldiers = GameObject.FindGameObjectsWithTag("enemy_soldier");
-        foreach (GameObject soldier in soldiers)
+        foreach (GameObject soldier in GameObject.FindGameObjectsWithTag("enemy_soldier"))
         {
             if (soldier != null)
             {

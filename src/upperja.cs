@@ -6,12 +6,11 @@ public class upperja : MonoBehaviour
 
 	void Start()
 	{
-		float num = Random.Range(0f, 0.2f);
-		GameObject[] array = parts;
-		foreach (GameObject gameObject in array)
+		float height_scale = Random.Range(0f, 0.2f);
+		foreach (GameObject part in parts)
 		{
 			// Force is the part's world position, with only height scaled by 0 to 0.2.
-			gameObject.GetComponent<Rigidbody>().AddForce(new Vector3(gameObject.transform.position.x, gameObject.transform.position.y * num, gameObject.transform.position.z));
+			part.GetComponent<Rigidbody>().AddForce(new Vector3(part.transform.position.x, part.transform.position.y * height_scale, part.transform.position.z));
 		}
 	}
 
