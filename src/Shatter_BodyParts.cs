@@ -17,15 +17,14 @@ public class Shatter_BodyParts : MonoBehaviour
 
 	private void Explode()
 	{
-		Collider[] array = Physics.OverlapSphere(base.transform.position, radius);
-		foreach (Collider collider in array)
+		foreach (Collider collider in Physics.OverlapSphere(transform.position, radius))
 		{
-			Rigidbody component = collider.GetComponent<Rigidbody>();
-			if (component != null)
+			Rigidbody body = collider.GetComponent<Rigidbody>();
+			if (body != null)
 			{
 				// Runs once per collider, so a body with several colliders is pushed several
 				// times.
-				component.AddExplosionForce(force, base.transform.position, radius);
+				body.AddExplosionForce(force, transform.position, radius);
 			}
 		}
 	}

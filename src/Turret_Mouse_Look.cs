@@ -14,7 +14,7 @@ public class Turret_Mouse_Look : MonoBehaviour
         MouseX = 1,
         MouseY = 2
     }
-    private float tempx;
+    private float last_position_x;
     public RotationAxes axes;
 
     public float sensitivityX = 15f;
@@ -65,18 +65,18 @@ public class Turret_Mouse_Look : MonoBehaviour
                         // screen 1920 wide that is 480 to 1920.
                         positionX = Mathf.Clamp(positionX, Screen.width / 4, Screen.width);
                         positionY = Mathf.Clamp(positionY, Screen.height / 4, Screen.height);
-                        // tempx holds the last x. The turret stops only when x is unchanged.
-                        if (positionX > tempx)//right
+                        // last_position_x holds the last x. The turret stops only when x is unchanged.
+                        if (positionX > last_position_x)//right
                         {
-                            tempx = positionX;
+                            last_position_x = positionX;
                             turret_Controller.RotateRight();
                         }
-                        else if (positionX < tempx)//left
+                        else if (positionX < last_position_x)//left
                         {
-                            tempx = positionX;
+                            last_position_x = positionX;
                             turret_Controller.RotateLeft();
                         }
-                        else if (positionX - tempx < 0.5f || tempx - positionX < 0.5f)
+                        else if (positionX - last_position_x < 0.5f || last_position_x - positionX < 0.5f)
                         {
                             turret_Controller.STOPMovement();
                         }

@@ -38,8 +38,8 @@ public class bird_movement_1 : MonoBehaviour
         }
         if (GameObject.FindGameObjectWithTag("env") != null)
         {
-            Vector2 speed_on = (GameObject.FindGameObjectWithTag("env").GetComponent<array_start_pos>().speed_of_bird);
-            speed = Random.Range(speed_on.x, speed_on.y);
+            Vector2 speed_range = (GameObject.FindGameObjectWithTag("env").GetComponent<array_start_pos>().speed_of_bird);
+            speed = Random.Range(speed_range.x, speed_range.y);
             chasing_speed = GameObject.FindGameObjectWithTag("env").GetComponent<array_start_pos>().speed_of_chasing;
         }
         else
@@ -140,17 +140,17 @@ public class bird_movement_1 : MonoBehaviour
     /// </summary>
     public void next_pt()
     {
-        int temp;
+        int new_pt;
         do
         {
-            temp = Random.Range(1, way_points.Length);
-            if (temp >= way_points.Length)
+            new_pt = Random.Range(1, way_points.Length);
+            if (new_pt >= way_points.Length)
             {
-                temp = 0;
+                new_pt = 0;
             }
-        } while (temp == current_pt && way_points.Length > 2);
+        } while (new_pt == current_pt && way_points.Length > 2);
 
-        current_pt = temp;
+        current_pt = new_pt;
         current_target = way_points[current_pt].position;
         is_moving = true;
         animation_number = 1;

@@ -59,17 +59,17 @@ public class drone_moving : MonoBehaviour
     IEnumerator next_pt()
     {
         yield return new WaitForSeconds(1f);
-        int temp;
+        int new_pt;
         do
         {
-            temp = Random.Range(1, way_points.Length);
-            if (temp >= way_points.Length)
+            new_pt = Random.Range(1, way_points.Length);
+            if (new_pt >= way_points.Length)
             {
-                temp = 0;
+                new_pt = 0;
             }
-        } while (temp == current_pt);
+        } while (new_pt == current_pt);
 
-        current_pt = temp;
+        current_pt = new_pt;
         current_target = way_points[current_pt].position;
         is_moving = true;
     }

@@ -6,13 +6,13 @@ using UnityEngine;
 public class enemy_boat_fix : MonoBehaviour {
 
     bool can_fix;
-    Transform boat_transofrm;
+    Transform boat_transform;
     // Use this for initialization
     void Start () {
     }
     public void setTransforminBoat(Transform boat)
     {
-        boat_transofrm = boat;
+        boat_transform = boat;
         can_fix = true;
     }
     public void disable_canfix() {

@@ -21,8 +21,8 @@ public class enemy_movement2 : MonoBehaviour
     bool is_normal_moving;
     bool waiting_end_state;
     bool wait_for_anim_start;
-    bool is_chukanna;
-    bool is_hitted;
+    bool reaction_played;
+    bool is_hit;
 
     int counter;
 
@@ -111,9 +111,9 @@ public class enemy_movement2 : MonoBehaviour
 
                 anim_controller.SetBool("being_hit", false);
                 // The reaction plays once per enemy; a second hit after it does not play it again.
-                if (!is_chukanna)
+                if (!reaction_played)
                 {
-                    is_chukanna = true;
+                    reaction_played = true;
                     anim_controller.SetBool("being_react", true);
 
                     // Random.Range(0, 3) gives 0 to 2, so reaction 1 is picked about a third of
@@ -208,7 +208,7 @@ public class enemy_movement2 : MonoBehaviour
     public void hit_play_2()
     {
         // Once hit, start_action no longer reacts for this enemy.
-        if (!is_hitted) is_hitted = true;
+        if (!is_hit) is_hit = true;
 
         if (is_normal_moving)
         {
@@ -237,7 +237,7 @@ public class enemy_movement2 : MonoBehaviour
 
     public void start_action()
     {
-        if (is_hitted)
+        if (is_hit)
             return;
 
         if (is_normal_moving)
@@ -247,9 +247,9 @@ public class enemy_movement2 : MonoBehaviour
 
             is_normal_moving = false;
 
-            if (!is_chukanna)
+            if (!reaction_played)
             {
-                is_chukanna = true;
+                reaction_played = true;
                 anim_controller.SetBool("being_react", true);
 
                 if (Random.Range(0, 3) == 1)

@@ -238,23 +238,23 @@ public class enemy_spawner : MonoBehaviour {      // total global rockets max.. 
 				// appears on its boat.
 				start_positions_script.array_enemy_pos [start_rand].position = boat_pos_scr.boat_spwan_positions [ran_pos].transform.position;
 
-				GameObject temp_boat = Instantiate (boat_prefab, boat_pos_scr.boat_spwan_positions[ran_pos].transform.position, Quaternion.identity) as GameObject;
+				GameObject boat = Instantiate (boat_prefab, boat_pos_scr.boat_spwan_positions[ran_pos].transform.position, Quaternion.identity);
 
-				GameObject temp = Instantiate (enemy_soldier_prefab, start_positions_script.array_enemy_pos [start_rand].position, Quaternion.identity) as GameObject;
+				GameObject soldier = Instantiate (enemy_soldier_prefab, start_positions_script.array_enemy_pos [start_rand].position, Quaternion.identity);
 
 	
 				// Only soldiers whose BaseScript is active get attached to the boat.
-				if (temp.GetComponent<ParagonAI.BaseScript> () != null && (temp.GetComponent<ParagonAI.BaseScript> ().isActiveAndEnabled))
-					temp.SendMessage ("setTransforminBoat", temp_boat.transform);
+				if (soldier.GetComponent<ParagonAI.BaseScript> () != null && (soldier.GetComponent<ParagonAI.BaseScript> ().isActiveAndEnabled))
+					soldier.SendMessage ("setTransforminBoat", boat.transform);
 				
 				// Boat spawn and destination share index ran_pos, so both BoatPositions arrays
 				// must be the same length.
-				temp_boat.SendMessage ("SetDestination", boat_pos_scr.boat_dest_positions [ran_pos]);
+				boat.SendMessage ("SetDestination", boat_pos_scr.boat_dest_positions [ran_pos]);
 
-				temp.SendMessage ("start_shooting", SendMessageOptions.DontRequireReceiver);
+				soldier.SendMessage ("start_shooting", SendMessageOptions.DontRequireReceiver);
 				// No DontRequireReceiver here, so Unity logs an error if the soldier lacks
 				// my_spawn_id.
-				temp.SendMessage ("my_spawn_id",start_rand);
+				soldier.SendMessage ("my_spawn_id",start_rand);
 
 				start_rand++;
 				number_to_generate--;
@@ -308,8 +308,8 @@ public class enemy_spawner : MonoBehaviour {      // total global rockets max.. 
 	public void make_humvee(){
 
 		if(humvee_prefab != null){
-			GameObject temp = Instantiate(humvee_prefab, start_pos_script.trasn [humvee_rand_pos].position, Quaternion.identity) as GameObject;
-			temp.SendMessage ("set_spawn_id", humvee_rand_pos);
+			GameObject humvee = Instantiate(humvee_prefab, start_pos_script.trasn [humvee_rand_pos].position, Quaternion.identity);
+			humvee.SendMessage ("set_spawn_id", humvee_rand_pos);
 
 			humvee_rand_pos++;
 			if (humvee_rand_pos >= max_humvee_start_pos)
@@ -321,8 +321,8 @@ public class enemy_spawner : MonoBehaviour {      // total global rockets max.. 
 
 	public void make_heli(){
 		if (heli_prefab != null) {
-			GameObject temp = Instantiate (heli_prefab, heli_start_pos.trasn [ran_heli_start_pos].position, Quaternion.identity) as GameObject;
-			temp.SendMessage ("my_spawn_id", ran_heli_start_pos);
+			GameObject heli = Instantiate (heli_prefab, heli_start_pos.trasn [ran_heli_start_pos].position, Quaternion.identity);
+			heli.SendMessage ("my_spawn_id", ran_heli_start_pos);
 
 			ran_heli_start_pos++;
 			if(ran_heli_start_pos >= max_heli_start_pos)
@@ -336,8 +336,8 @@ public class enemy_spawner : MonoBehaviour {      // total global rockets max.. 
 	public void make_drone(){
 
 		if (drone_prefab != null) {
-			GameObject temp = Instantiate (drone_prefab, drone_start_pos.trasn [ran_drone_start_pos].position, Quaternion.identity) as GameObject;
-			temp.SendMessage ("my_spawn_id", ran_drone_start_pos);
+			GameObject drone = Instantiate (drone_prefab, drone_start_pos.trasn [ran_drone_start_pos].position, Quaternion.identity);
+			drone.SendMessage ("my_spawn_id", ran_drone_start_pos);
 
 			ran_drone_start_pos++;
 			if(ran_drone_start_pos >= max_drone_start_pos)

@@ -14,12 +14,12 @@ public class mission_sel_locking : MonoBehaviour {
 		levels_unlocked = PlayerPrefs.GetInt("levels_unlocked");
 		// Integer division: 45 unlocked levels gives 1, so missions 0 and 1 open; below 30 only
 		// mission 0.
-		int mission_unlocked1 = levels_unlocked / levels_in_mission;
+		int unlocked_mission_index = levels_unlocked / levels_in_mission;
 
 		// Both arrays need at least 3 entries.
 		for (int i = 0; i < 3; i++)
 		{
-			if (i <= mission_unlocked1)
+			if (i <= unlocked_mission_index)
 			{
 				mission_unlocked[i].SetActive(true);
 				mission_locked[i].SetActive(false);
