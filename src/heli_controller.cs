@@ -34,18 +34,18 @@ public class heli_controller : MonoBehaviour {
 	void Start () {
 		
 		player = GameObject.FindGameObjectWithTag ("Player").transform;
-		class_of_trans dest_positions = GameObject.FindGameObjectWithTag ("heli_dest_pos").GetComponent<class_of_trans> ();
+		class_of_trans dest_points = GameObject.FindGameObjectWithTag ("heli_dest_pos").GetComponent<class_of_trans> ();
 
 		int rand_pt;
 		// my_pos_id arrives via my_spawn_id right after spawning. If it is unset or out of range,
 		// a random point is used.
-		if (my_pos_id == -1 || my_pos_id >= dest_positions.trasn.Length)
-			rand_pt = Random.Range (0, dest_positions.trasn.Length);
+		if (my_pos_id == -1 || my_pos_id >= dest_points.trasn.Length)
+			rand_pt = Random.Range (0, dest_points.trasn.Length);
 		else
 			rand_pt = my_pos_id;
 				
 		
-		temp_target = dest_positions.trasn [rand_pt];
+		temp_target = dest_points.trasn [rand_pt];
 
 		flying = true;
 
