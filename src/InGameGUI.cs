@@ -462,14 +462,14 @@ public class InGameGUI : MonoBehaviour {
 	/// <summary>
 	/// 1 means yes and 0 means no; any other value is ignored.
 	/// </summary>
-	public void yes_or_no(int temp)
+	public void yes_or_no(int answer)
 	{
-		if(temp == 1)
+		if(answer == 1)
 		{
 			rate_us_check.SetActive(false);
 			PlayerPrefs.SetInt("yes_no_rate_us", 1);
 			check_is_heyzap_avail();
-		}else if(temp == 0)
+		}else if(answer == 0)
 		{
 			rate_us_check.SetActive(false);
 			PlayerPrefs.SetInt("yes_no_rate_us", 0);
@@ -530,7 +530,7 @@ public class InGameGUI : MonoBehaviour {
 	{
 	}
 	
-	public void update_rocket_count_left(int temp)
+	public void update_rocket_count_left(int count)
 	{
 	}
 	

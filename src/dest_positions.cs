@@ -14,7 +14,7 @@ public class dest_positions : MonoBehaviour {
 	void Update () {
 	}
 
-    public void get_random_position_for_firing (enemy_movement1 movement_script, int recieve) {
+    public void get_random_position_for_firing (enemy_movement1 movement_script, int old_slot) {
         counter_fired = Random.Range(0,dest_pos.Length);
         // Loops until a free slot appears; if every slot is locked this never ends, so there must
         // be more slots than firing soldiers.
@@ -22,8 +22,8 @@ public class dest_positions : MonoBehaviour {
             counter_fired = Random.Range(0,dest_pos.Length);
         }
         // clears the position
-        if (recieve != -1) {
-            pos_free_lock_fired[recieve] = false;
+        if (old_slot != -1) {
+            pos_free_lock_fired[old_slot] = false;
         }
         pos_free_lock_fired[counter_fired] = true;
         movement_script.set_next_firing_pos_for_firing(dest_pos[counter_fired],counter_fired);

@@ -29,7 +29,7 @@ public class heli_controller : MonoBehaviour {
 	bool is_destroyed = false;  
 	int total_health = 6;
 
-	Transform temp_target;     
+	Transform dest_target;     
 
 	void Start () {
 		
@@ -45,7 +45,7 @@ public class heli_controller : MonoBehaviour {
 			rand_pt = my_pos_id;
 				
 		
-		temp_target = dest_points.trasn [rand_pt];
+		dest_target = dest_points.trasn [rand_pt];
 
 		flying = true;
 
@@ -56,7 +56,7 @@ public class heli_controller : MonoBehaviour {
 	void Update () {
 
 		if (flying) {
-			Quaternion targetRotation = Quaternion.LookRotation (temp_target.position - transform.position);
+			Quaternion targetRotation = Quaternion.LookRotation (dest_target.position - transform.position);
 			// Fixed per-frame blend, so turn speed depends on frame rate.
 			transform.rotation = Quaternion.Slerp (transform.rotation, targetRotation, 0.03f);
 			transform.Translate (Vector3.forward * speed  * Time.deltaTime);
@@ -88,7 +88,7 @@ public class heli_controller : MonoBehaviour {
 
 		counter++;
 		// The first 6 frames are skipped before the arrival check.
-		if (counter > 6 && Vector3.Distance (transform.position, temp_target.position) < 2.0f) {
+		if (counter > 6 && Vector3.Distance (transform.position, dest_target.position) < 2.0f) {
 			flying = false;
 		}
 

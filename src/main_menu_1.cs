@@ -228,18 +228,18 @@ public class main_menu_1 : MonoBehaviour
             }
         }
     }
-    public void yes_or_no(int temp)
+    public void yes_or_no(int answer)
     {
         // 1 saves yes and shows the rate popup, 0 saves no and quits; any other value does
         // nothing.
-        if (temp == 1)
+        if (answer == 1)
         {
             want_to_rate.SetActive(false);
             PlayerPrefs.SetInt("yes_no_rate_us", 1);
             show_pop_up();
 
         }
-        else if (temp == 0)
+        else if (answer == 0)
         {
             want_to_rate.SetActive(false);
             PlayerPrefs.SetInt("yes_no_rate_us", 0);

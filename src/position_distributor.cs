@@ -37,20 +37,20 @@ public class position_distributor : MonoBehaviour {
 
     // Locks a free slot for a soldier and frees the one it gives back. With no other slot free the
     // soldier keeps the one it has; with none at all the answer is -1.
-    int take_slot (bool[] locks, int recieve) {
+    int take_slot (bool[] locks, int old_slot) {
         if (!any_free(locks)) {
-            return recieve;
+            return old_slot;
         }
         int slot = random_free(locks);
-        if (recieve != -1) {
-            locks[recieve] = false;
+        if (old_slot != -1) {
+            locks[old_slot] = false;
         }
         locks[slot] = true;
         return slot;
     }
 
-    public void get_random_position (enemy_movement1 movement_script, int recieve) {
-        int slot = take_slot(pos_free_lock_wand, recieve);
+    public void get_random_position (enemy_movement1 movement_script, int old_slot) {
+        int slot = take_slot(pos_free_lock_wand, old_slot);
         if (slot != -1) {
             movement_script.set_next_firing_pos(wand_pos[slot], slot);
         }
@@ -59,10 +59,10 @@ public class position_distributor : MonoBehaviour {
     /// <summary>
     /// The slot offered is left unlocked: enemy_movement2 locks it itself in next_pos_is.
     /// </summary>
-    public void get_random_pos_2 (enemy_movement2 movement_script, int recieve) {
+    public void get_random_pos_2 (enemy_movement2 movement_script, int old_slot) {
         // clears the old position, so it can be offered again when nothing else is free
-        if (recieve != -1) {
-            pos_free_lock_wand[recieve] = false;
+        if (old_slot != -1) {
+            pos_free_lock_wand[old_slot] = false;
         }
         if (!any_free(pos_free_lock_wand)) {
             return;
@@ -71,22 +71,22 @@ public class position_distributor : MonoBehaviour {
         movement_script.next_pos_is(wand_pos[slot], slot);
     }
 
-    public void release_wand_pos (int recieve) {
-        if (recieve != -1) {
-            pos_free_lock_wand[recieve] = false;
+    public void release_wand_pos (int old_slot) {
+        if (old_slot != -1) {
+            pos_free_lock_wand[old_slot] = false;
         }
     }
 
-    public void get_random_attacking_pos_2 (enemy_attacking_1 attacking_script, int recieve) {
-        int slot = take_slot(pos_free_lock_attacking, recieve);
+    public void get_random_attacking_pos_2 (enemy_attacking_1 attacking_script, int old_slot) {
+        int slot = take_slot(pos_free_lock_attacking, old_slot);
         if (slot != -1) {
             attacking_script.next_pos_is(attacking_pos[slot], slot);
         }
     }
 
-    public void release_attacking_pos (int recieve) {
-        if (recieve != -1) {
-            pos_free_lock_attacking[recieve] = false;
+    public void release_attacking_pos (int old_slot) {
+        if (old_slot != -1) {
+            pos_free_lock_attacking[old_slot] = false;
         }
     }
 }

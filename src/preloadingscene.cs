@@ -88,9 +88,9 @@ public class preloadingscene : MonoBehaviour
         asyncOperation.allowSceneActivation = true;//using asynchronous operation to move on the next scene
     }
 
-    public void yes_consent(bool temp)
+    public void yes_consent(bool consent)
     {
-        Advertisements.Instance.SetUserConsent(temp);
+        Advertisements.Instance.SetUserConsent(consent);
         dialog.SetActive(false);
 		consent_taken ();
 
