@@ -43,7 +43,7 @@ public class drone_controller : MonoBehaviour
             Quaternion _lookRotation = Quaternion.LookRotation(first_target.position - transform.position);
             // A fixed slerp factor of 0.03 per frame, so the turn rate depends on frame rate.
             transform.rotation = Quaternion.Slerp(transform.rotation, _lookRotation, 0.03f);
-            transform.Translate(Vector3.forward * (float)speed * Time.deltaTime);
+            transform.Translate(Vector3.forward * speed * Time.deltaTime);
             need_rotation = true;
         }
         else {

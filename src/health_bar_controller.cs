@@ -17,7 +17,7 @@ public class health_bar_controller : MonoBehaviour
 	/// </summary>
 	public void change_health(int health_value)
 	{
-		float new_value = (float)health_value/100f;
+		float new_value = health_value/100f;
 		new_value = Mathf.Clamp01(new_value);
 		
 		

@@ -74,7 +74,7 @@ public class player_damage_controller : MonoBehaviour
         level_no = GameManager.level_no;
 
         // Level 5 gives 1.2 - 0.25 = 0.95 seconds. From level 18 on, the clamp holds it at 0.3.
-        healed_time = 1.2f - ((float)level_no * 0.05f);
+        healed_time = 1.2f - (level_no * 0.05f);
         healed_time = Mathf.Clamp(healed_time, 0.3f, 1.2f);
 
         show_damage();
