@@ -93,8 +93,8 @@ public class main_menu_1 : MonoBehaviour
         }
 
 
-        // -1 is SleepTimeout.NeverSleep, so the screen stays on in the menus.
-        Screen.sleepTimeout = (-1);
+        // The screen stays on in the menus.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Screen.orientation = ScreenOrientation.LandscapeLeft;
         // Mission resets to 0 on every menu entry.
         mission_no = 0;
