@@ -71,9 +71,9 @@ public class Humvee_Mover : MonoBehaviour {
             // Firing is disabled while driving and enabled only when the vehicle stops.
             can_shoot =  false;
             weapon_script.can_fire = false; 
-            float fxdSpeed = Time.deltaTime * speed;
+            float step = Time.deltaTime * speed;
 
-            transform.position = Vector3.MoveTowards(transform.position, nextposition.transform.position, fxdSpeed);
+            transform.position = Vector3.MoveTowards(transform.position, nextposition.transform.position, step);
 
             var targetRotation = Quaternion.LookRotation(nextposition.transform.position - transform.position);
             // A fixed 0.03 slerp factor per frame makes turning frame-rate dependent.
